@@ -17,7 +17,8 @@ namespace WorkflowManager
         {
             File,
             Profile,
-            Template
+            Template,
+            None
         }
         /// <summary>
         /// Bit flags. ViewFilters holds a set of states, and an item is shown when
@@ -239,8 +240,7 @@ namespace WorkflowManager
         /// <summary>
         /// Deletes each selected item together with every link that has it as parent or child.
         /// Matching links are collected first because Links cannot be changed while it is being
-        /// enumerated. This removes links only from the in-memory list; only the items get a
-        /// DeleteItem call.
+        /// enumerated. Their rows are deleted with the items, so a reload brings none of them back.
         /// </summary>
         public void DeleteSelected()
         {
@@ -270,6 +270,7 @@ namespace WorkflowManager
                         foreach (Link link in removeLinks)
                         {
                             Links.Remove(link);
+                            link.DeleteLink();
                         }
                     }
                     bUpdated = true;

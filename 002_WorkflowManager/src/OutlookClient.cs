@@ -29,14 +29,14 @@ namespace WorkflowManager
             // This only runs for items marked for Outlook that already carry an OutlookID.
             // OutlookConnect is checked last, so Outlook is only started when there is something
             // to read.
-            if (item.ShowInOutlook && item.NordaDex != null && item.NordaDex.Value.OutlookID != null && item.NordaDex.Value.OutlookID != "" && OutlookConnect())
+            if (item.ShowInOutlook && item.DradevoData != null && item.DradevoData.Value.OutlookID != null && item.DradevoData.Value.OutlookID != "" && OutlookConnect())
             {
                 try
                 {
                     oTask = new Redemption.SafeTaskItem();
-                    oTask.Item = oNS.GetItemFromID(item.NordaDex.Value.OutlookID);
+                    oTask.Item = oNS.GetItemFromID(item.DradevoData.Value.OutlookID);
 
-                    DradevoDetails details = item.NordaDex.Value;
+                    DradevoDetails details = item.DradevoData.Value;
 
                     details.Subject = oTask.Item.Subject;
                     details.Notes = oTask.Body;
@@ -98,17 +98,17 @@ namespace WorkflowManager
 
                     // The details are assigned back to NordaDex before saving, because editing the
                     // copy taken from Value does not change the item by itself.
-                    item.NordaDex = details;
+                    item.DradevoData = details;
 
-                    item.NordaDex.Value.SaveDetails();
+                    item.DradevoData.Value.SaveDetails();
                     item.SaveItem(0);
                 }
                 catch
                 {
-                    DradevoDetails details = item.NordaDex.Value;
+                    DradevoDetails details = item.DradevoData.Value;
                     details.ShowInOutlook = false;
 
-                    item.NordaDex = details;
+                    item.DradevoData = details;
                 }
             }
         }

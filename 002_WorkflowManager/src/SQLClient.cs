@@ -428,17 +428,17 @@ namespace WorkflowManager
                 itemSelect.Connection.Close();
             }
 
-            // Only Normal items load inputs. Only Comparison and Automatic items load comparisons.
+            // Only Input items load inputs. Only Comparison and Automatic items load comparisons.
             if (TempItemID > 0)
             {
-                if (item.Type == ItemType.Normal)
+                if (item.Type == ItemType.Input)
                     LoadTemplateInputs(item, canvas, TempItemID);
                 else if (item.Type == ItemType.Comparison || item.Type == ItemType.Automatic)
                     LoadTemplateComparisons(item, canvas, TempItemID);
             }
             else
             {
-                if (item.Type == ItemType.Normal)
+                if (item.Type == ItemType.Input)
                     LoadItemInputs(item, canvas);
                 else if (item.Type == ItemType.Comparison || item.Type == ItemType.Automatic)
                     LoadItemComparisons(item, canvas);
@@ -574,7 +574,7 @@ namespace WorkflowManager
 
         public static void LoadItemInputs(Item item, Canvas canvas)
         {
-            if (item.Type == ItemType.Normal)
+            if (item.Type == ItemType.Input)
             {
                 item.Inputs = new InputCollection();
 
@@ -896,7 +896,7 @@ namespace WorkflowManager
 
         public static void LoadTemplateInputs(Item item, Canvas canvas, int TempItemID)
         {
-            if (item.Type == ItemType.Normal)
+            if (item.Type == ItemType.Input)
             {
                 item.Inputs = new InputCollection();
 
@@ -1264,7 +1264,7 @@ namespace WorkflowManager
                                 bold = row.Field<bool>("BOOL_VALUE"); break;
                             case "FONT_ITALIC":
                                 italic = row.Field<bool>("BOOL_VALUE"); break;
-                            case "FONT_STRIKE":
+                            case "FONT_STRIKETHROUGH":
                                 strike = row.Field<bool>("BOOL_VALUE"); break;
                             case "FONT_UNDERLINE":
                                 under = row.Field<bool>("BOOL_VALUE"); break;

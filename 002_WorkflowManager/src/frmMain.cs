@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -94,7 +95,7 @@ namespace WorkflowManager
             // Column widths follow the same order as Headers. For example { -1, 0, -1 } gives the
             // three columns File Code, File Name and Matter.
             int[] ColWidths = { -1, 0, -1};
-            object[] Files = Forms.LookupForm.Lookup(RetCodes, SQLQuery, Headers, ColWidths);
+            List<object[]> Files = Forms.LookupForm.Lookup(RetCodes, SQLQuery, Headers, ColWidths);
             foreach (object[] File in Files)
             {
                 OpenFileWorkflow(File[0].ToString());
@@ -143,7 +144,7 @@ namespace WorkflowManager
             string SQLQuery = "SELECT PROF_TYPE, DESCRIPTION FROM MatterProfiles WHERE ACTIVE = 1";
             string[] Headers = { "Profile", "Description" };
             int[] ColWidths = { -1, 0};
-            object[] Profiles = Forms.LookupForm.Lookup(RetCodes, SQLQuery, Headers, ColWidths);
+            List<object[]> Profiles = Forms.LookupForm.Lookup(RetCodes, SQLQuery, Headers, ColWidths);
             foreach (object[] Profile in Profiles)
             {
                 OpenProfileWorkflow(Profile[0].ToString());
@@ -185,7 +186,7 @@ namespace WorkflowManager
             // The extra arguments give the lookup two buttons that call back into
             // AddTemplate_Click and DeleteTemplate_Click, with the lookup form as the buttons'
             // parent.
-            object[] Profiles = Forms.LookupForm.Lookup(RetCodes, SQLQuery, Headers, ColWidths, true, "Add Template", AddTemplate_Click, "Delete", DeleteTemplate_Click);
+            List<object[]> Profiles = Forms.LookupForm.Lookup(RetCodes, SQLQuery, Headers, ColWidths, true, "Add Template", AddTemplate_Click, "Delete", DeleteTemplate_Click);
             foreach (object[] Template in Profiles)
             {
                 OpenTemplateWorkflow(Template[0].ToString());
@@ -397,7 +398,7 @@ namespace WorkflowManager
             string SQLQuery = "SELECT FILE_CODE, FILE_NAME, MATTER FROM Files WHERE FILE_STATUS = 1";
             string[] Headers = { "File Code", "File Name", "Matter" };
             int[] ColWidths = { -1, 0, -1 };
-            object[] Files = Forms.LookupForm.Lookup(RetCodes, SQLQuery, Headers, ColWidths);
+            List<object[]> Files = Forms.LookupForm.Lookup(RetCodes, SQLQuery, Headers, ColWidths);
             foreach (object[] File in Files)
             {
                 // Here the code is cast with (string) rather than ToString(), so the FILE_CODE

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Canvas;
 using WorkflowManager.Definitions;
 
 namespace WorkflowManager.Controls

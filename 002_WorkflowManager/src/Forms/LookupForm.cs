@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using WorkflowManager.Controls;
 
 namespace WorkflowManager.Forms {
 	// this is a static* class that can be called from any page to do a lookup on anything
@@ -19,10 +20,10 @@ namespace WorkflowManager.Forms {
 		// class static function to be called in order to open up a lookup window with custom arguments
 		// * not technically a true static class since lookup object uses sqlclient object
 		public static List<object[]> Lookup(  string[] ColumnValues, string LookupQuery, 
-											string[] CaptionStrings, int[] ColumnWidths,
+											string[] CaptionStrings, int[] ColumnWidths = null,
 											bool MultiSelect = true,
-											string Custom1Text = "", ButtonClickEvent Custom1Click = null,
-											string Custom2Text = "", ButtonClickEvent Custom2Click = null) {
+											string Custom1Text = "", ButtonClickEventHandler Custom1Click = null,
+											string Custom2Text = "", ButtonClickEventHandler Custom2Click = null) {
 			// return list of values
 			List<object[]> retList;
 			

@@ -213,6 +213,8 @@ namespace WorkflowManager.Forms
             {
                 // The first column of the first row is USER_CODE, as listed in the lookup query.
                 SQLClient.ImportUserPreferences(lookupResults[0][0].ToString());
+                // Reloaded as after Restore, so the imported values are in use at once.
+                SQLClient.LoadUserPreferences();
             }
             DialogResult = DialogResult.OK;
         }

@@ -94,6 +94,7 @@ namespace WorkflowManager.Items
             cmd.Parameters.Add("@DefaultDateTable", SqlDbType.VarChar, 100).Value = DefaultDate.Table;
             cmd.Parameters.Add("@DefaultDateField", SqlDbType.VarChar, 100).Value = DefaultDate.Field;
             cmd.Parameters.Add("@DefaultDateOffset", SqlDbType.Int).Value = DefaultDate.Offset;
+            cmd.Parameters.Add("@DefaultDateOffsetType", SqlDbType.Int).Value = (int)DefaultDate.OffsetType;
             cmd.Parameters.Add("@DefaultText", SqlDbType.VarChar, 100).Value = DefaultString;
 
             // Null strings must be sent as DBNull; ADO.NET would otherwise treat them as
@@ -102,11 +103,11 @@ namespace WorkflowManager.Items
                 if (param.Value == null)
                     param.Value = DBNull.Value;
 
-            string cols = "[ITEM_IDSEQ], [TABLE], [FIELD], [LABEL], [DESCRIPTION], [REQUIRED], [FIELD_TYPE], [DEFAULT_DATE_TYPE], [DEFAULT_DATE_TABLE], [DEFAULT_DATE_FIELD], [DEFAULT_DATE_OFFSET], [DEFAULT_TEXT] ";
-            string vals = "@ItemID, @Table, @Field, @Label, @Description, @Required, @FieldType, @DefaultDateType, @DefaultDateTable, @DefaultDateField, @DefaultDateOffset, @DefaultText ";
+            string cols = "[ITEM_IDSEQ], [TABLE], [FIELD], [LABEL], [DESCRIPTION], [REQUIRED], [FIELD_TYPE], [DEFAULT_DATE_TYPE], [DEFAULT_DATE_TABLE], [DEFAULT_DATE_FIELD], [DEFAULT_DATE_OFFSET], [DEFAULT_DATE_OFFSET_TYPE], [DEFAULT_TEXT] ";
+            string vals = "@ItemID, @Table, @Field, @Label, @Description, @Required, @FieldType, @DefaultDateType, @DefaultDateTable, @DefaultDateField, @DefaultDateOffset, @DefaultDateOffsetType, @DefaultText ";
             // ITEM_IDSEQ is left out of the update, so an existing input stays with the item it
             // was first saved under.
-            string sets = "[TABLE]=@Table, [FIELD]=@Field, [LABEL]=@Label, [DESCRIPTION]=@Description, [REQUIRED]=@Required, [FIELD_TYPE]=@FieldType, [DEFAULT_DATE_TYPE]=@DefaultDateType, [DEFAULT_DATE_TABLE]=@DefaultDateTable, [DEFAULT_DATE_FIELD]=@DefaultDateField, [DEFAULT_DATE_OFFSET]=@DefaultDateOffset, [DEFAULT_TEXT]=@DefaultText ";
+            string sets = "[TABLE]=@Table, [FIELD]=@Field, [LABEL]=@Label, [DESCRIPTION]=@Description, [REQUIRED]=@Required, [FIELD_TYPE]=@FieldType, [DEFAULT_DATE_TYPE]=@DefaultDateType, [DEFAULT_DATE_TABLE]=@DefaultDateTable, [DEFAULT_DATE_FIELD]=@DefaultDateField, [DEFAULT_DATE_OFFSET]=@DefaultDateOffset, [DEFAULT_DATE_OFFSET_TYPE]=@DefaultDateOffsetType, [DEFAULT_TEXT]=@DefaultText ";
 
             if (TempItemID > 0)
             {

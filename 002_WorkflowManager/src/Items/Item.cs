@@ -132,6 +132,18 @@ namespace WorkflowManager.Items
             return form.ShowDialog();
         }
 
+        /// <summary>
+        /// Asks Dradevo to execute this item when it is current on the file and is not executed by hand.
+        /// </summary>
+        public void MaybeExecuteItemInDradeVo()
+        {
+            if (FilterState == Canvas.FilterType.Current && ExecutionType != ExecutionType.Manual)
+            {
+                MessageComm.BringDradeVoToFront();
+                MessageComm.SendToDradeVo(new[] { "WORKFLOW", "EXECUTE_ITEM", IDSeq.ToString() }, true);
+            }
+        }
+
         // Execute query to return and set item of specified ID
         public void LoadItem()
         {
@@ -495,7 +507,7 @@ namespace WorkflowManager.Items
             List<Tuple<string, string>> infoList = new List<Tuple<string, string>>();
 
             // Add Billing Info
-            if (this.BillingOptions.TimeItem.TimeScaleType != TimeScales.NONE)
+            if (this.BillingOptions.TimeItem.TimeScaleType != TimeScaleType.None)
                 infoList.Add(new Tuple<string, string>("Billing", this.BillingOptions.ToString()));
 
             // Add Priority

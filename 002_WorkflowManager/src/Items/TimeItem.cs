@@ -19,11 +19,11 @@ namespace WorkflowManager.Items {
 			this.ScaleCode = result.Item2;
 
 			// No billing code found means None. A scale code of "TIME" means Time, and any other
-			// value, null included, means Size.
+			// value, null included, means Other.
 			if (result.Item1 == null)
 				this.TimeScaleType = Items.TimeScaleType.None;
 			else
-				this.TimeScaleType = result.Item2 == "TIME" ? Items.TimeScaleType.Time : Items.TimeScaleType.Size;
+				this.TimeScaleType = result.Item2 == "TIME" ? Items.TimeScaleType.Time : Items.TimeScaleType.Other;
 		}
 	}
 }

@@ -1,0 +1,8 @@
+namespace WorkflowManager.Items
+{
+    public enum BillingType
+    {
+        Clock,
+        TimeSheet
+    }
+}

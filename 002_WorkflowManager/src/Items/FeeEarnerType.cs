@@ -1,0 +1,10 @@
+namespace WorkflowManager.Items
+{
+    public enum FeeEarnerType
+    {
+        CurrentUser,
+        TaskOwner,
+        FileOwner,
+        FileManager
+    }
+}

@@ -1,0 +1,9 @@
+namespace WorkflowManager.Items
+{
+    public enum LinkType
+    {
+        Standard,
+        True,
+        False
+    }
+}

@@ -1,0 +1,9 @@
+namespace WorkflowManager.Items
+{
+    public enum OffsetType
+    {
+        Days,
+        Weeks,
+        Months
+    }
+}
