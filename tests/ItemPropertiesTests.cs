@@ -22,18 +22,6 @@ namespace Tests
             Wm.Connect(db);
         }
 
-        object Sql(string sql, params object[] values)
-        {
-            using (SqlConnection connection = new SqlConnection(db.ConnectionString))
-            using (SqlCommand command = new SqlCommand(sql, connection))
-            {
-                for (int i = 0; i < values.Length; i++)
-                    command.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
-                connection.Open();
-                object result = command.ExecuteScalar();
-                return result == DBNull.Value ? null : result;
-            }
-        }
 
         static Canvas Open(Canvas.WorkflowType type, string id)
         {
@@ -101,10 +89,10 @@ namespace Tests
         /// <summary>A file with one item (ITEM_TYPE 2, owner role CLERK, billing ATT, start date from a field) on an open task.</summary>
         int FileWithTask(string file)
         {
-            Sql("INSERT INTO Files (FILE_CODE, FILE_NAME, FILE_STATUS, PROF_TYPE, FILE_OWNER, FILE_MANAGER) VALUES (@p0, 'Item tests', 1, 'CONV', 'ADMIN', 'JSMITH')", file);
-            Sql("INSERT INTO FileRoles (FILE_CODE, ROLE, USER_CODE) VALUES (@p0, 'CLERK', 'JSMITH')", file);
-            object task = Sql("INSERT INTO Tasks (FILE_CODE, User_Code, Subject, StartDate, Done, PercentComplete, Priority, STATUS, Doc_ID, SHOW_IN_OUTLOOK, PRIVATE) VALUES (@p0, 'JSMITH', 'Send contract', '2024-01-10T09:00:00', 0, 0, 'High', 'Not Started', 0, 0, 0); SELECT SCOPE_IDENTITY()", file);
-            return Convert.ToInt32(Sql("INSERT INTO WorkflowFileItems (FILE_CODE, SUBJECT, ITEM_TYPE, LOCATION_X, LOCATION_Y, WAIT_FOR_PARENTS, ENTRY_ITEM, SILENT_ITEM, START_TYPE, START_OFFSET, START_OFFSET_TYPE, START_TABLE, START_FIELD, DUE_TYPE, REMINDER_TYPE, PERCENT_COMPLETE, SHOW_IN_OUTLOOK, PRIORITY, OWNER_TYPE, ROLE, TIME_CODE, TEMPLATE_ID, PRIVATE, BILLING_TYPE, FEE_EARNER_TYPE, TIMESHEET_UNITS, DOC_REVIEWER_TYPE, FP_IDSEQ) " +
+            db.Sql("INSERT INTO Files (FILE_CODE, FILE_NAME, FILE_STATUS, PROF_TYPE, FILE_OWNER, FILE_MANAGER) VALUES (@p0, 'Item tests', 1, 'CONV', 'ADMIN', 'JSMITH')", file);
+            db.Sql("INSERT INTO FileRoles (FILE_CODE, ROLE, USER_CODE) VALUES (@p0, 'CLERK', 'JSMITH')", file);
+            object task = db.Sql("INSERT INTO Tasks (FILE_CODE, User_Code, Subject, StartDate, Done, PercentComplete, Priority, STATUS, Doc_ID, SHOW_IN_OUTLOOK, PRIVATE) VALUES (@p0, 'JSMITH', 'Send contract', '2024-01-10T09:00:00', 0, 0, 'High', 'Not Started', 0, 0, 0); SELECT SCOPE_IDENTITY()", file);
+            return Convert.ToInt32(db.Sql("INSERT INTO WorkflowFileItems (FILE_CODE, SUBJECT, ITEM_TYPE, LOCATION_X, LOCATION_Y, WAIT_FOR_PARENTS, ENTRY_ITEM, SILENT_ITEM, START_TYPE, START_OFFSET, START_OFFSET_TYPE, START_TABLE, START_FIELD, DUE_TYPE, REMINDER_TYPE, PERCENT_COMPLETE, SHOW_IN_OUTLOOK, PRIORITY, OWNER_TYPE, ROLE, TIME_CODE, TEMPLATE_ID, PRIVATE, BILLING_TYPE, FEE_EARNER_TYPE, TIMESHEET_UNITS, DOC_REVIEWER_TYPE, FP_IDSEQ) " +
                 "VALUES (@p0, 'Send contract', 2, 200, 100, 0, 0, 0, 5, 2, 1, 'Files', 'OPEN_DATE', 0, 0, 0, 0, 'High', 3, 'CLERK', 'ATT', 2, 0, 1, 1, 2, 0, @p1); SELECT SCOPE_IDENTITY()", file, task));
         }
 
@@ -135,7 +123,7 @@ namespace Tests
             Item reloaded = Open(Canvas.WorkflowType.File, "IPOPEN").GetItemByID(id);
             Assert.Equal("Send signed contract|Low|Field|OPEN_DATE|Parent_Due|3|In Progress|40|Send signed contract",
                 string.Join("|", reloaded.Subject, reloaded.Priority, reloaded.StartDate.Type, reloaded.StartDate.Field, reloaded.DueDate.Type, reloaded.DueDate.Offset,
-                    reloaded.DradevoData.Value.TaskStatus, reloaded.DradevoData.Value.PercentComplete, Sql("SELECT Subject FROM Tasks WHERE TaskID = @p0", reloaded.DradevoData.Value.TaskID)));
+                    reloaded.DradevoData.Value.TaskStatus, reloaded.DradevoData.Value.PercentComplete, db.Sql("SELECT Subject FROM Tasks WHERE TaskID = @p0", reloaded.DradevoData.Value.TaskID)));
 
             using (Answers(f =>
             {
@@ -146,7 +134,7 @@ namespace Tests
                 Assert.Equal(DialogResult.Cancel, canvas.GetItemByID(id).ShowProperties());
             Assert.Equal("Send signed contract", canvas.GetItemByID(id).Subject);
             Assert.Equal(DateType.Parent_Due, canvas.GetItemByID(id).DueDate.Type);
-            Assert.Equal("Send signed contract", Sql("SELECT SUBJECT FROM WorkflowFileItems WHERE IDSEQ = @p0", id));
+            Assert.Equal("Send signed contract", db.Sql("SELECT SUBJECT FROM WorkflowFileItems WHERE IDSEQ = @p0", id));
         }
 
         [Fact]
@@ -244,7 +232,7 @@ namespace Tests
             Item item = canvas.Items.Single(i => i.Subject == "Ask for deposit");
             Assert.Equal(ItemType.Question, item.Type);
             Assert.Equal(Canvas.FilterType.Current, item.FilterState);
-            Assert.Equal("Ask for deposit", Sql("SELECT t.Subject FROM WorkflowFileItems i INNER JOIN Tasks t ON t.TaskID = i.FP_IDSEQ WHERE i.IDSEQ = @p0 AND i.ITEM_TYPE = 3", item.IDSeq));
+            Assert.Equal("Ask for deposit", db.Sql("SELECT t.Subject FROM WorkflowFileItems i INNER JOIN Tasks t ON t.TaskID = i.FP_IDSEQ WHERE i.IDSEQ = @p0 AND i.ITEM_TYPE = 3", item.IDSeq));
         }
 
         [Fact]
@@ -267,16 +255,16 @@ namespace Tests
             Item item = canvas.Items.Single(i => i.Subject == "Buyer details");
             Assert.Equal(ItemType.Input, item.Type);
             Assert.Null(item.DradevoData);
-            Assert.Equal(100 + 60 + Canvas.ITEM_SIZE.Height / 2, Convert.ToInt32(Sql("SELECT LOCATION_Y FROM WorkflowFileItems WHERE IDSEQ = @p0 AND SUBJECT = 'Buyer details'", item.IDSeq)));
+            Assert.Equal(100 + 60 + Canvas.ITEM_SIZE.Height / 2, Convert.ToInt32(db.Sql("SELECT LOCATION_Y FROM WorkflowFileItems WHERE IDSEQ = @p0 AND SUBJECT = 'Buyer details'", item.IDSeq)));
         }
 
         [Fact]
         public void Add_to_file_creates_the_task_and_Execute_runs_a_current_item_and_says_why_not_otherwise()
         {
             int done = FileWithTask("IPEXEC");
-            Sql("UPDATE Tasks SET Done = 1 WHERE TaskID = (SELECT FP_IDSEQ FROM WorkflowFileItems WHERE IDSEQ = @p0)", done);
-            int id = Convert.ToInt32(Sql("INSERT INTO WorkflowFileItems (FILE_CODE, SUBJECT, ITEM_TYPE, LOCATION_X, LOCATION_Y, WAIT_FOR_PARENTS, OWNER_TYPE, ROLE, PRIORITY) VALUES ('IPEXEC', 'Exchange', 0, 400, 100, 0, 3, 'CLERK', 'Normal'); SELECT SCOPE_IDENTITY()"));
-            int later = Convert.ToInt32(Sql("INSERT INTO WorkflowFileItems (FILE_CODE, SUBJECT, ITEM_TYPE, LOCATION_X, LOCATION_Y, WAIT_FOR_PARENTS) VALUES ('IPEXEC', 'Settle', 0, 600, 100, 0); SELECT SCOPE_IDENTITY()"));
+            db.Sql("UPDATE Tasks SET Done = 1 WHERE TaskID = (SELECT FP_IDSEQ FROM WorkflowFileItems WHERE IDSEQ = @p0)", done);
+            int id = Convert.ToInt32(db.Sql("INSERT INTO WorkflowFileItems (FILE_CODE, SUBJECT, ITEM_TYPE, LOCATION_X, LOCATION_Y, WAIT_FOR_PARENTS, OWNER_TYPE, ROLE, PRIORITY) VALUES ('IPEXEC', 'Exchange', 0, 400, 100, 0, 3, 'CLERK', 'Normal'); SELECT SCOPE_IDENTITY()"));
+            int later = Convert.ToInt32(db.Sql("INSERT INTO WorkflowFileItems (FILE_CODE, SUBJECT, ITEM_TYPE, LOCATION_X, LOCATION_Y, WAIT_FOR_PARENTS) VALUES ('IPEXEC', 'Settle', 0, 600, 100, 0); SELECT SCOPE_IDENTITY()"));
             Canvas canvas = Open(Canvas.WorkflowType.File, "IPEXEC");
             string said = "";
             using (Answers(box => { said += Texts(box); box.DialogResult = DialogResult.OK; },
@@ -284,7 +272,7 @@ namespace Tests
             {
                 ItemMenu(canvas, 400, 100, "mnuAddToFile");
                 Assert.Equal(Canvas.FilterType.Current, canvas.GetItemByID(id).FilterState);
-                Assert.Equal("JSMITH:Exchange", Sql("SELECT t.User_Code + ':' + t.Subject FROM WorkflowFileItems i INNER JOIN Tasks t ON t.TaskID = i.FP_IDSEQ WHERE i.IDSEQ = @p0", id));
+                Assert.Equal("JSMITH:Exchange", db.Sql("SELECT t.User_Code + ':' + t.Subject FROM WorkflowFileItems i INNER JOIN Tasks t ON t.TaskID = i.FP_IDSEQ WHERE i.IDSEQ = @p0", id));
 
                 ItemMenu(canvas, 400, 100, "mnuExecute");
                 Assert.Equal("", said);
@@ -293,7 +281,7 @@ namespace Tests
             }
             Assert.Contains("already been completed", said.Split('/')[0]);
             Assert.Contains("not currently on the file", said.Split('/')[1]);
-            Assert.Null(Sql("SELECT FP_IDSEQ FROM WorkflowFileItems WHERE IDSEQ = @p0", later));
+            Assert.Null(db.Sql("SELECT FP_IDSEQ FROM WorkflowFileItems WHERE IDSEQ = @p0", later));
         }
     
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -93,6 +94,25 @@ namespace Tests
                 p.WaitForExit();
                 if (p.ExitCode != 0) throw new InvalidOperationException(file + " " + arguments + " failed:\n" + output);
             }
+        }
+
+        /// <summary>Runs SQL on the test database with @p0, @p1 ... bound to the values; the first column of the first row, null for NULL.</summary>
+        public object Sql(string sql, params object[] values)
+        {
+            using (SqlConnection connection = new SqlConnection(ConnectionString))
+            using (SqlCommand command = new SqlCommand(sql, connection))
+            {
+                for (int i = 0; i < values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
+                connection.Open();
+                object result = command.ExecuteScalar();
+                return result == DBNull.Value ? null : result;
+            }
+        }
+
+        public int Count(string sql, params object[] values)
+        {
+            return Convert.ToInt32(Sql("SELECT COUNT(*) " + sql, values));
         }
 
         public void Dispose()

@@ -26,18 +26,6 @@ namespace Tests
             Wm.Connect(db);
         }
 
-        object Sql(string sql, params object[] values)
-        {
-            using (SqlConnection connection = new SqlConnection(db.ConnectionString))
-            using (SqlCommand command = new SqlCommand(sql, connection))
-            {
-                for (int i = 0; i < values.Length; i++)
-                    command.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
-                connection.Open();
-                object result = command.ExecuteScalar();
-                return result == DBNull.Value ? null : result;
-            }
-        }
 
         static string Tag()
         {
@@ -137,7 +125,7 @@ namespace Tests
             });
 
             Assert.True(listed);
-            Assert.Null(Sql("SELECT PROF_TYPE FROM WorkflowTemplates WHERE NAME = @p0", name));
+            Assert.Null(db.Sql("SELECT PROF_TYPE FROM WorkflowTemplates WHERE NAME = @p0", name));
         }
 
         [Fact]
@@ -188,7 +176,7 @@ namespace Tests
             UiDriver.Call(source, "cmItem_ItemClicked", UiDriver.Get<ContextMenuStrip>(source, "cmItem"),
                 new ToolStripItemClickedEventArgs(UiDriver.Get<ToolStripItem>(source, "mnuCreateTemplate")));
 
-            Canvas made = TemplateCanvas(Convert.ToInt32(Sql("SELECT IDSEQ FROM WorkflowTemplates WHERE NAME = @p0", name)));
+            Canvas made = TemplateCanvas(Convert.ToInt32(db.Sql("SELECT IDSEQ FROM WorkflowTemplates WHERE NAME = @p0", name)));
             Assert.Equal(new[] { "First", "Second" }, made.Items.Select(i => i.Subject).OrderBy(s => s));
             Assert.Equal(ItemType.Question, made.Items.Single(i => i.Subject == "Second").Type);
             Link link = Assert.Single(made.Links);
@@ -201,7 +189,7 @@ namespace Tests
         {
             string tag = Tag();
             string file = "T7" + tag;
-            Sql("INSERT INTO Files (FILE_CODE, FILE_NAME, FILE_STATUS, FILE_OWNER) VALUES (@p0, 'Template import', 1, 'ADMIN')", file);
+            db.Sql("INSERT INTO Files (FILE_CODE, FILE_NAME, FILE_STATUS, FILE_OWNER) VALUES (@p0, 'Template import', 1, 'ADMIN')", file);
             int id = NewTemplate("T7 imp " + tag);
             Canvas template = TemplateCanvas(id);
             Item start = AddItem(template, ItemType.Basic, "Start", 0, 0, i => i.WaitType = WaitType.Entry);
@@ -225,8 +213,8 @@ namespace Tests
             Link link = Assert.Single(canvas.Links);
             Assert.Same(copy, link.Parent);
             Assert.True(copy.DradevoData.HasValue);
-            Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM WorkflowFileItems WHERE FILE_CODE = @p0", file)));
-            Assert.Equal("Start", Sql("SELECT Subject FROM Tasks WHERE FILE_CODE = @p0", file));
+            Assert.Equal(2, Convert.ToInt32(db.Sql("SELECT COUNT(*) FROM WorkflowFileItems WHERE FILE_CODE = @p0", file)));
+            Assert.Equal("Start", db.Sql("SELECT Subject FROM Tasks WHERE FILE_CODE = @p0", file));
         }
 
         [Fact]

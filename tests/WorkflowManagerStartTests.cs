@@ -22,31 +22,16 @@ namespace Tests
             Wm.Connect(db);
         }
 
-        object Sql(string sql, params object[] values)
-        {
-            using (SqlConnection connection = new SqlConnection(db.ConnectionString))
-            using (SqlCommand command = new SqlCommand(sql, connection))
-            {
-                for (int i = 0; i < values.Length; i++)
-                    command.Parameters.AddWithValue("@p" + i, values[i]);
-                connection.Open();
-                return command.ExecuteScalar();
-            }
-        }
 
-        int Count(string sql, params object[] values)
-        {
-            return Convert.ToInt32(Sql("SELECT COUNT(*) " + sql, values));
-        }
 
         int TemplateItem(int template, string subject)
         {
-            return Convert.ToInt32(Sql("INSERT INTO WorkflowTemplateItems (TEMP_CODE, SUBJECT, ITEM_TYPE, LOCATION_X, LOCATION_Y, WAIT_FOR_PARENTS) VALUES (@p0, @p1, 0, 200, 100, 0); SELECT SCOPE_IDENTITY()", template, subject));
+            return Convert.ToInt32(db.Sql("INSERT INTO WorkflowTemplateItems (TEMP_CODE, SUBJECT, ITEM_TYPE, LOCATION_X, LOCATION_Y, WAIT_FOR_PARENTS) VALUES (@p0, @p1, 0, 200, 100, 0); SELECT SCOPE_IDENTITY()", template, subject));
         }
 
         int FileItem(string file, string subject)
         {
-            return Convert.ToInt32(Sql("INSERT INTO WorkflowFileItems (FILE_CODE, SUBJECT, ITEM_TYPE, LOCATION_X, LOCATION_Y, WAIT_FOR_PARENTS) VALUES (@p0, @p1, 0, 200, 100, 0); SELECT SCOPE_IDENTITY()", file, subject));
+            return Convert.ToInt32(db.Sql("INSERT INTO WorkflowFileItems (FILE_CODE, SUBJECT, ITEM_TYPE, LOCATION_X, LOCATION_Y, WAIT_FOR_PARENTS) VALUES (@p0, @p1, 0, 200, 100, 0); SELECT SCOPE_IDENTITY()", file, subject));
         }
 
         /// <summary>frmMain as the host reaches it: a WM_COPYDATA message through its WndProc.</summary>
@@ -101,14 +86,14 @@ namespace Tests
             int moveAmount = Canvas.MOVE_AMOUNT;
             SQLClient.UserCode = "T5START";
             // The user's own row stays; the rows the user lacks are copied from '_DEFAULT'.
-            Sql("INSERT INTO WorkflowPreferences (USER_CODE, CATEGORY, PROPERTY, INT_VALUE) VALUES ('T5START', 'MISC', 'KEY_SCROLL_RATE', 120)");
+            db.Sql("INSERT INTO WorkflowPreferences (USER_CODE, CATEGORY, PROPERTY, INT_VALUE) VALUES ('T5START', 'MISC', 'KEY_SCROLL_RATE', 120)");
             try
             {
                 using (frmMain main = new frmMain())
                 {
                     main.Show();
                     Assert.True(main.Visible && main.IsMdiContainer);
-                    Assert.Equal(Count("FROM WorkflowPreferences WHERE USER_CODE = '_DEFAULT'"), Count("FROM WorkflowPreferences WHERE USER_CODE = 'T5START'"));
+                    Assert.Equal(db.Count("FROM WorkflowPreferences WHERE USER_CODE = '_DEFAULT'"), db.Count("FROM WorkflowPreferences WHERE USER_CODE = 'T5START'"));
                     Assert.Equal(120, Canvas.MOVE_AMOUNT);
                 }
             }
@@ -146,7 +131,7 @@ namespace Tests
         [Fact]
         public void File_menu_opens_file_profile_and_template_workflows_maximised_and_brings_open_ones_forward()
         {
-            int template = Convert.ToInt32(Sql("INSERT INTO WorkflowTemplates (NAME) VALUES ('T5 open'); SELECT SCOPE_IDENTITY()"));
+            int template = Convert.ToInt32(db.Sql("INSERT INTO WorkflowTemplates (NAME) VALUES ('T5 open'); SELECT SCOPE_IDENTITY()"));
             TemplateItem(template, "First");
             using (frmMain main = new frmMain())
             {
@@ -163,8 +148,8 @@ namespace Tests
                 UiDriver.Call(main, "openTemplateToolStripMenuItem_Click", null, EventArgs.Empty);
                 WorkflowForm templ = Window(main, Canvas.WorkflowType.Template, template.ToString());
                 Assert.Equal(FormWindowState.Maximized, templ.WindowState);
-                Assert.Equal(Count("FROM WorkflowFileItems WHERE FILE_CODE = 'F0001'"), CanvasOf(file).Items.Count);
-                Assert.Equal(Count("FROM WorkflowProfileItems WHERE PROF_TYPE = 'CONV'"), CanvasOf(profile).Items.Count);
+                Assert.Equal(db.Count("FROM WorkflowFileItems WHERE FILE_CODE = 'F0001'"), CanvasOf(file).Items.Count);
+                Assert.Equal(db.Count("FROM WorkflowProfileItems WHERE PROF_TYPE = 'CONV'"), CanvasOf(profile).Items.Count);
                 Assert.Equal(new[] { "First" }, CanvasOf(templ).Items.Select(i => i.Subject));
 
                 // Opened again: the same windows; the template is reloaded.
@@ -182,7 +167,7 @@ namespace Tests
         [Fact]
         public void Start_message_and_host_commands_by_WM_COPYDATA_open_workflows_and_act_on_file_items()
         {
-            Sql("INSERT INTO Files (FILE_CODE, FILE_NAME, FILE_STATUS, PROF_TYPE) VALUES ('T5HOST', 'Host file', 1, 'CONV')");
+            db.Sql("INSERT INTO Files (FILE_CODE, FILE_NAME, FILE_STATUS, PROF_TYPE) VALUES ('T5HOST', 'Host file', 1, 'CONV')");
             int item = FileItem("T5HOST", "Host item");
             using (HostedMain main = new HostedMain("WORKFLOW|OPEN_FILE|T5HOST"))
             {
@@ -194,7 +179,7 @@ namespace Tests
                 main.CopyData("WORKFLOW|OPEN_TEMPLATE|1");
                 main.CopyData("WORKFLOW|OPEN_FILE|T5HOST");
                 Assert.Equal(3, main.MdiChildren.Length);
-                Assert.Equal(Count("FROM WorkflowTemplateItems WHERE TEMP_CODE = 1"), CanvasOf(Window(main, Canvas.WorkflowType.Template, "1")).Items.Count);
+                Assert.Equal(db.Count("FROM WorkflowTemplateItems WHERE TEMP_CODE = 1"), CanvasOf(Window(main, Canvas.WorkflowType.Template, "1")).Items.Count);
 
                 // ADD_FILE_TASK asks for the new item's type; cancelled, nothing is added.
                 string[] types = null;
