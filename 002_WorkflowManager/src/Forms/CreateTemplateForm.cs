@@ -14,7 +14,14 @@ namespace WorkflowManager.Forms
         {
             InitializeComponent();
 
-            // Active matter profiles, with a blank first row for a template that has no profile.
+            FillProfiles(cboProfType);
+        }
+
+        /// <summary>
+        /// Lists the active matter profiles, with a blank first row for a template that has no profile.
+        /// </summary>
+        internal static void FillProfiles(ComboBox cboProfType)
+        {
             DataTable profiles = SQLClient.SQLSelect("SELECT PROF_TYPE, DESCRIPTION FROM MatterProfiles WHERE ACTIVE = 1", SQLClient.Connection);
             DataRow none = profiles.NewRow();
             none["PROF_TYPE"] = "";

@@ -35,16 +35,7 @@ namespace WorkflowManager.Forms
         {
             InitializeComponent();
 
-            // Active matter profiles, with a blank first row for a template that has no profile.
-            DataTable profiles = SQLClient.SQLSelect("SELECT PROF_TYPE, DESCRIPTION FROM MatterProfiles WHERE ACTIVE = 1", SQLClient.Connection);
-            DataRow none = profiles.NewRow();
-            none["PROF_TYPE"] = "";
-            none["DESCRIPTION"] = "(No Profile)";
-            profiles.Rows.InsertAt(none, 0);
-
-            cboProfType.DisplayMember = "DESCRIPTION";
-            cboProfType.ValueMember = "PROF_TYPE";
-            cboProfType.DataSource = profiles;
+            CreateTemplateForm.FillProfiles(cboProfType);
         }
 
         private void btnBrowse_Click(object sender, EventArgs e)
