@@ -99,7 +99,7 @@ namespace SearchApp
                                     "CL", "COPSE", "CPSE", "CORNER",
                                     "CNR", "COVE", "COURT", "CT",
                                     "CRESCENT", "CRES", "DRIVE", "DR",
-                                    "END", "ESPLANANDE", "ESP", "FLAT",
+                                    "END", "ESPLANADE", "ESP", "FLAT",
                                     "FREEWAY", "FWAY", "FRONTAGE", "FRNT",
                                     "GARDENS", "GDNS", "GLADE", "GLD",
                                     "GLEN", "GREEN", "GRN", "GROVE",
