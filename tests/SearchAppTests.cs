@@ -97,13 +97,19 @@ namespace Tests
             Assert.Empty(Rows("SELECT SESSION FROM dcItemsSearchProgress WHERE SESSION = @Session", session));
         }
 
-        [Fact]
-        public void frmInfotrack_opens_the_mapping_made_from_the_files_address()
+        static int FreePort()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void frmInfotrack_opens_the_mapping_made_from_the_files_address()
+        {
+            int port = FreePort();
             string dll = Path.Combine(SqlServerFixture.RepoRoot, "stubs/InfoTrack/bin/Debug/net10.0/InfoTrack.dll");
             if (!File.Exists(dll))
             {
@@ -136,6 +142,19 @@ namespace Tests
                 {
                     service.Kill();
                 }
+            }
+        }
+
+        [Fact]
+        public void frmInfotrack_shows_its_message_and_closes_when_the_database_cannot_be_reached()
+        {
+            string caption = null;
+            UiDriver.Answer(box => { caption = box.Text; box.DialogResult = DialogResult.OK; });
+            using (frmInfotrack form = new frmInfotrack(new[] { "InfoTrack", "sa", "", "127.0.0.1," + FreePort(), SqlServerFixture.Database, "F0001", "ADMIN", "http://127.0.0.1:" + FreePort(), "user", "pass", "Title" }))
+            {
+                form.Show();
+                Assert.Equal("InfoTrack", caption);
+                Assert.False(form.Visible);
             }
         }
     }

@@ -39,10 +39,20 @@ namespace SearchApp
             }
 
             // Reads the property address of the file.
-            DataTable dtbFile = TypeLibrary.SQLSelect(strConnection, @"
-                SELECT STREET, SUBURB, STATE, POSTCODE, FILE_NAME, MATTER
-                FROM Files
-                WHERE FILE_CODE = @FileCode", "", new SqlParameter[] { new SqlParameter("@FileCode", strFileCode) });
+            DataTable dtbFile;
+            try
+            {
+                dtbFile = TypeLibrary.SQLSelect(strConnection, @"
+                    SELECT STREET, SUBURB, STATE, POSTCODE, FILE_NAME, MATTER
+                    FROM Files
+                    WHERE FILE_CODE = @FileCode", "", new SqlParameter[] { new SqlParameter("@FileCode", strFileCode) });
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show("Unable to read file " + strFileCode + " from " + strDataSource + "." + Environment.NewLine + Environment.NewLine + ex.Message, "InfoTrack", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                return;
+            }
             if (dtbFile.Rows.Count == 0)
             {
                 MessageBox.Show("File " + strFileCode + " was not found.", "InfoTrack", MessageBoxButtons.OK, MessageBoxIcon.Error);
