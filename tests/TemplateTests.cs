@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -273,9 +272,13 @@ namespace Tests
             // Left out, a role gives the file owner and a status none; a billing code can become another.
             import = new ImportForm { FileName = file };
             import.LoadFile();
-            import.SetMapping("Role", "SOLICITOR", false, null);
-            import.SetMapping("Billing Code", "ATT", true, "LETTER");
-            import.SetMapping("File Status", "Opened", false, null);
+            DataGridView map = UiDriver.Get<DataGridView>(import, "dgvMap");
+            foreach (var mapping in new[] { ("SOLICITOR", false, null), ("ATT", true, "LETTER"), ("Opened", false, (string)null) })
+            {
+                DataGridViewRow row = map.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["colOriginal"].Value == mapping.Item1);
+                row.Cells["colInclude"].Value = mapping.Item2;
+                row.Cells["colNew"].Value = mapping.Item3;
+            }
             import.ImportTemplate();
             Item mapped = TemplateCanvas(import.ImportedTemplateID).Items.Single(i => i.Subject == "Open");
             Assert.Equal(TaskOwner.OwnerType.FileOwner, mapped.Owner.Type);

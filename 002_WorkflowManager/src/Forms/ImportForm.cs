@@ -114,22 +114,6 @@ namespace WorkflowManager.Forms
         }
 
         /// <summary>
-        /// Sets the row of the given kind and original value: whether it is kept and what it
-        /// becomes.
-        /// </summary>
-        public void SetMapping(string kind, string original, bool include, string newValue)
-        {
-            foreach (DataGridViewRow row in dgvMap.Rows)
-            {
-                if ((string)row.Cells[colKind.Index].Value == kind && (string)row.Cells[colOriginal.Index].Value == original)
-                {
-                    row.Cells[colInclude.Index].Value = include;
-                    row.Cells[colNew.Index].Value = newValue;
-                }
-            }
-        }
-
-        /// <summary>
         /// Creates the template from the loaded file with the chosen mappings and sets
         /// ImportedTemplateID.
         /// </summary>
