@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -8,6 +7,7 @@ using WorkflowManager.Controls;
 using WorkflowManager.Forms;
 using WorkflowManager.Items;
 using Xunit;
+using static Tests.UiDriver;
 
 namespace Tests
 {
@@ -22,40 +22,9 @@ namespace Tests
             Wm.Connect(db);
         }
 
-
-        static Canvas Open(Canvas.WorkflowType type, string id)
-        {
-            return UiDriver.Get<Canvas>(new WorkflowForm(type, id), "canvas");
-        }
-
         static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
-        }
-
-        /// <summary>
-        /// Answers the modal dialogs shown on this thread, one answer per new dialog in turn, from a WinForms
-        /// timer that runs inside their modal loops. A dialog beyond the answers is cancelled, so a test fails
-        /// rather than waits; the test disposes the timer when it is done.
-        /// </summary>
-        static Timer Answers(params Action<Form>[] answers)
-        {
-            int next = 0;
-            Form last = null;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                if (modal == null || modal == last)
-                    return;
-                last = modal;
-                if (next < answers.Length)
-                    answers[next++](modal);
-                else
-                    modal.DialogResult = DialogResult.Cancel;
-            };
-            timer.Start();
-            return timer;
         }
 
         /// <summary>The texts a message box holds (its caption and its message).</summary>
@@ -65,14 +34,9 @@ namespace Tests
                 .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
         }
 
-        static void Mouse(Canvas canvas, string evt, int x, int y)
-        {
-            UiDriver.Call(canvas, "On" + evt, new MouseEventArgs(evt == "MouseMove" ? MouseButtons.None : MouseButtons.Left, 1, x, y, 0));
-        }
-
         static void ItemMenu(Canvas canvas, int x, int y, string entry)
         {
-            Mouse(canvas, "MouseMove", x, y);
+            Mouse(canvas, "MouseMove", MouseButtons.None, x, y);
             UiDriver.Call(canvas, "cmItem_ItemClicked", UiDriver.Get<ContextMenuStrip>(canvas, "cmItem"), new ToolStripItemClickedEventArgs(UiDriver.Get<ToolStripItem>(canvas, entry)));
         }
 
@@ -103,7 +67,7 @@ namespace Tests
             Canvas canvas = Open(Canvas.WorkflowType.File, "IPOPEN");
 
             string shown = null;
-            using (Answers(f =>
+            Answer(f =>
             {
                 DateSelect start = Find<DateSelect>(f, "dsStart");
                 shown = string.Join("|", Find<TextBox>(f, "txtSubject").Text, Find<ComboBox>(f, "cboPriority").Text,
@@ -116,8 +80,8 @@ namespace Tests
                 Find<NumericUpDown>(f, "numPercent").Value = 40;
                 Find<DateSelect>(f, "dsDue").ItemDate = new ItemDate(DateType.Parent_Due, 3);
                 Ok(f);
-            }))
-                canvas.OpenItemProperties(id);
+            });
+            canvas.OpenItemProperties(id);
 
             Assert.Equal("Send contract|High|\"CLERK\" Role|ATT|Field|Files|OPEN_DATE|2|Weeks|Contract cover letter|Not Started|2024-01-10 09:00", shown);
             Item reloaded = Open(Canvas.WorkflowType.File, "IPOPEN").GetItemByID(id);
@@ -125,13 +89,13 @@ namespace Tests
                 string.Join("|", reloaded.Subject, reloaded.Priority, reloaded.StartDate.Type, reloaded.StartDate.Field, reloaded.DueDate.Type, reloaded.DueDate.Offset,
                     reloaded.DradevoData.Value.TaskStatus, reloaded.DradevoData.Value.PercentComplete, db.Sql("SELECT Subject FROM Tasks WHERE TaskID = @p0", reloaded.DradevoData.Value.TaskID)));
 
-            using (Answers(f =>
+            Answer(f =>
             {
                 Find<TextBox>(f, "txtSubject").Text = "Not stored";
                 Find<DateSelect>(f, "dsDue").ItemDate = new ItemDate(DateType.Added, 9);
                 f.DialogResult = DialogResult.Cancel;
-            }))
-                Assert.Equal(DialogResult.Cancel, canvas.GetItemByID(id).ShowProperties());
+            });
+            Assert.Equal(DialogResult.Cancel, canvas.GetItemByID(id).ShowProperties());
             Assert.Equal("Send signed contract", canvas.GetItemByID(id).Subject);
             Assert.Equal(DateType.Parent_Due, canvas.GetItemByID(id).DueDate.Type);
             Assert.Equal("Send signed contract", db.Sql("SELECT SUBJECT FROM WorkflowFileItems WHERE IDSEQ = @p0", id));
@@ -199,13 +163,13 @@ namespace Tests
             {
                 Item item = new Item(types[n].type, canvas) { Subject = "New " + types[n].type };
                 canvas.Items.Add(item);
-                using (Answers(f => { types[n].fill(f); Ok(f); }))
-                    Assert.Equal(DialogResult.OK, item.ShowProperties());
+                Answer(f => { types[n].fill(f); Ok(f); });
+                Assert.Equal(DialogResult.OK, item.ShowProperties());
                 Assert.True(item.IDSeq > 0);
                 Assert.Equal(expected[n], types[n].part(new Item(item.IDSeq, canvas)));
 
-                using (Answers(f => { types[n].change(f); f.DialogResult = DialogResult.Cancel; }))
-                    Assert.Equal(DialogResult.Cancel, item.ShowProperties());
+                Answer(f => { types[n].change(f); f.DialogResult = DialogResult.Cancel; });
+                Assert.Equal(DialogResult.Cancel, item.ShowProperties());
                 Assert.Equal(expected[n], types[n].part(item));
                 Assert.Equal(expected[n], types[n].part(new Item(item.IDSeq, canvas)));
             }
@@ -217,16 +181,14 @@ namespace Tests
             FileWithTask("IPDROP");
             Canvas canvas = Open(Canvas.WorkflowType.File, "IPDROP");
             string question = null;
-            using (Answers(box => { question = Texts(box); box.DialogResult = DialogResult.Yes; },
-                f => { Find<TextBox>(f, "txtSubject").Text = "Ask for deposit"; Ok(f); }))
-            {
-                // The Question palette item sits at (45, 300); dropped at (450, 300).
-                Mouse(canvas, "MouseMove", 45, 300);
-                Mouse(canvas, "MouseDown", 45, 300);
-                Mouse(canvas, "MouseMove", 300, 300);
-                Mouse(canvas, "MouseMove", 450, 300);
-                Mouse(canvas, "MouseUp", 450, 300);
-            }
+            Answer(box => { question = Texts(box); box.DialogResult = DialogResult.Yes; },
+                f => { Find<TextBox>(f, "txtSubject").Text = "Ask for deposit"; Ok(f); });
+            // The Question palette item sits at (45, 300); dropped at (450, 300).
+            Mouse(canvas, "MouseMove", MouseButtons.None, 45, 300);
+            Mouse(canvas, "MouseDown", MouseButtons.Left, 45, 300);
+            Mouse(canvas, "MouseMove", MouseButtons.None, 300, 300);
+            Mouse(canvas, "MouseMove", MouseButtons.None, 450, 300);
+            Mouse(canvas, "MouseUp", MouseButtons.Left, 450, 300);
 
             Assert.Contains("Add this new item to Dradevo immediately?", question);
             Item item = canvas.Items.Single(i => i.Subject == "Ask for deposit");
@@ -240,8 +202,8 @@ namespace Tests
         {
             FileWithTask("IPADD");
             WorkflowForm form = new WorkflowForm(Canvas.WorkflowType.File, "IPADD");
-            Canvas canvas = UiDriver.Get<Canvas>(form, "canvas");
-            using (Answers(lookup =>
+            Canvas canvas = CanvasOf(form);
+            Answer(lookup =>
                 {
                     DataGridView grid = ((LookupForm)lookup).Grid;
                     grid.ClearSelection();
@@ -249,8 +211,8 @@ namespace Tests
                     lookup.DialogResult = DialogResult.OK;
                 },
                 box => box.DialogResult = DialogResult.No,
-                f => { Find<TextBox>(f, "txtSubject").Text = "Buyer details"; Ok(f); }))
-                form.AddNewItem();
+                f => { Find<TextBox>(f, "txtSubject").Text = "Buyer details"; Ok(f); });
+            form.AddNewItem();
 
             Item item = canvas.Items.Single(i => i.Subject == "Buyer details");
             Assert.Equal(ItemType.Input, item.Type);
@@ -267,18 +229,16 @@ namespace Tests
             int later = Convert.ToInt32(db.Sql("INSERT INTO WorkflowFileItems (FILE_CODE, SUBJECT, ITEM_TYPE, LOCATION_X, LOCATION_Y, WAIT_FOR_PARENTS) VALUES ('IPEXEC', 'Settle', 0, 600, 100, 0); SELECT SCOPE_IDENTITY()"));
             Canvas canvas = Open(Canvas.WorkflowType.File, "IPEXEC");
             string said = "";
-            using (Answers(box => { said += Texts(box); box.DialogResult = DialogResult.OK; },
-                box => { said += "/" + Texts(box); box.DialogResult = DialogResult.OK; }))
-            {
-                ItemMenu(canvas, 400, 100, "mnuAddToFile");
-                Assert.Equal(Canvas.FilterType.Current, canvas.GetItemByID(id).FilterState);
-                Assert.Equal("JSMITH:Exchange", db.Sql("SELECT t.User_Code + ':' + t.Subject FROM WorkflowFileItems i INNER JOIN Tasks t ON t.TaskID = i.FP_IDSEQ WHERE i.IDSEQ = @p0", id));
+            Answer(box => { said += Texts(box); box.DialogResult = DialogResult.OK; },
+                box => { said += "/" + Texts(box); box.DialogResult = DialogResult.OK; });
+            ItemMenu(canvas, 400, 100, "mnuAddToFile");
+            Assert.Equal(Canvas.FilterType.Current, canvas.GetItemByID(id).FilterState);
+            Assert.Equal("JSMITH:Exchange", db.Sql("SELECT t.User_Code + ':' + t.Subject FROM WorkflowFileItems i INNER JOIN Tasks t ON t.TaskID = i.FP_IDSEQ WHERE i.IDSEQ = @p0", id));
 
-                ItemMenu(canvas, 400, 100, "mnuExecute");
-                Assert.Equal("", said);
-                ItemMenu(canvas, 200, 100, "mnuExecute");
-                ItemMenu(canvas, 600, 100, "mnuExecute");
-            }
+            ItemMenu(canvas, 400, 100, "mnuExecute");
+            Assert.Equal("", said);
+            ItemMenu(canvas, 200, 100, "mnuExecute");
+            ItemMenu(canvas, 600, 100, "mnuExecute");
             Assert.Contains("already been completed", said.Split('/')[0]);
             Assert.Contains("not currently on the file", said.Split('/')[1]);
             Assert.Null(db.Sql("SELECT FP_IDSEQ FROM WorkflowFileItems WHERE IDSEQ = @p0", later));
@@ -291,14 +251,14 @@ namespace Tests
             TimeItemLookup code = UiDriver.Get<TimeItemLookup>(billing, "timeItemLookup");
             code.Text = "L";
             string[] listed = null;
-            using (Answers(picker =>
+            Answer(picker =>
             {
                 DataGridView grid = (DataGridView)picker.Controls.Find("Grid", true).Single();
                 listed = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ITEMID"].Value.ToString()).ToArray();
                 grid.Rows[0].Selected = true;
                 Ok(picker);
-            }))
-                code.ClickButton();
+            });
+            code.ClickButton();
 
             Assert.Equal(new[] { "LETTER" }, listed);
             Assert.Equal("LETTER", billing.BillingOptions.TimeItem.BillingCode);

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -7,6 +6,7 @@ using System.Windows.Forms;
 using WorkflowManager;
 using WorkflowManager.Forms;
 using Xunit;
+using static Tests.UiDriver;
 
 namespace Tests
 {
@@ -60,11 +60,6 @@ namespace Tests
         static WorkflowForm Window(frmMain main, Canvas.WorkflowType type, string id)
         {
             return main.MdiChildren.Cast<WorkflowForm>().Single(f => f.Type == type && f.ID == id);
-        }
-
-        static Canvas CanvasOf(WorkflowForm form)
-        {
-            return UiDriver.Get<Canvas>(form, "canvas");
         }
 
         /// <summary>Chooses the lookup row whose first column holds value and presses OK.</summary>
@@ -226,9 +221,15 @@ namespace Tests
                 Assert.Equal(main.MdiChildren.Select(f => f.Text).OrderBy(t => t), listed.Select(i => i.Text).OrderBy(t => t));
                 Assert.Contains("File Workflow - F0001", listed.Select(i => i.Text));
 
-                foreach (string layout in new[] { "tsWindowCascade_Click", "tsTileHor_Click", "tsTileVer_Click" })
-                    UiDriver.Call(main, layout, null, EventArgs.Empty);
-                Assert.NotEqual(main.MdiChildren[0].Left, main.MdiChildren[1].Left);
+                // Cascade steps each window right and down; Tile Horizontal puts them one above the other,
+                // Tile Vertical side by side.
+                Form one = main.MdiChildren[0], two = main.MdiChildren[1];
+                UiDriver.Call(main, "tsWindowCascade_Click", null, EventArgs.Empty);
+                Assert.True(one.Left != two.Left && one.Top != two.Top);
+                UiDriver.Call(main, "tsTileHor_Click", null, EventArgs.Empty);
+                Assert.True(one.Left == two.Left && one.Top != two.Top);
+                UiDriver.Call(main, "tsTileVer_Click", null, EventArgs.Empty);
+                Assert.True(one.Left != two.Left && one.Top == two.Top);
 
                 UiDriver.Call(main, "tsMinimize_Click", null, EventArgs.Empty);
                 Assert.All(main.MdiChildren, f => Assert.Equal(FormWindowState.Minimized, f.WindowState));

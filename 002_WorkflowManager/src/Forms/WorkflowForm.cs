@@ -22,6 +22,9 @@ namespace WorkflowManager.Forms
             canvas.wfType = type;
             canvas.wfID = id;
             canvas.ZoomChanged += new EventHandler(canvas_ZoomChanged);
+            // A click on the canvas takes the focus back (a message box returns it to the main window), so
+            // that ProcessCmdKey gets the keys again.
+            canvas.MouseDown += (sender, e) => canvas.Focus();
             // The Unreachable filter starts from the user's HIDE_UNREACHABLE preference.
             tsUnreachable.Checked = !Canvas.HIDE_UNREACHABLE;
             ApplyViewFilters();
@@ -78,6 +81,7 @@ namespace WorkflowManager.Forms
         private void tsZoomFit_Click(object sender, EventArgs e)
         {
             canvas.SetZoom(0);
+            canvas.CentreView();
         }
 
         private void tsCentre_Click(object sender, EventArgs e)
