@@ -96,7 +96,7 @@ namespace WorkflowManager
                     item.Description = details.Notes;
                     item.Priority = details.Priority;
 
-                    // The details are assigned back to NordaDex before saving, because editing the
+                    // The details are assigned back to DradevoData before saving, because editing the
                     // copy taken from Value does not change the item by itself.
                     item.DradevoData = details;
 

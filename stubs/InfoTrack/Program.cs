@@ -1,8 +1,7 @@
 // Stand-in for the InfoTrack web service that frmInfotrack signs in to, on 127.0.0.1.
 // Usage: dotnet InfoTrack.dll --port N --user NAME --password PASS
 // POST / (form-urlencoded: UserName, Password, ClientReference, UserCode, Service and the address fields)
-//   answers a new mapping as key=value lines (Token, MappingId, Url), 401 for wrong credentials,
-//   400 for a request without UserName, Password, ClientReference or Service.
+//   answers a new mapping as key=value lines (Token, MappingId, Url), 401 for wrong credentials.
 // GET /map/ID?token=TOKEN serves the mapping's page: a list of every field the request carried.
 using System;
 using System.Collections.Concurrent;
@@ -66,12 +65,7 @@ class Program
                 text = reader.ReadToEnd();
             }
             NameValueCollection fields = HttpUtility.ParseQueryString(text);
-            if (fields["UserName"] == null || fields["Password"] == null || fields["ClientReference"] == null || fields["Service"] == null)
-            {
-                status = 400;
-                body = "The request needs UserName, Password, ClientReference and Service.";
-            }
-            else if (fields["UserName"] != user || fields["Password"] != password)
+            if (fields["UserName"] != user || fields["Password"] != password)
             {
                 status = 401;
                 body = "The user name or password is wrong.";

@@ -10,7 +10,7 @@ using SQLitePCL;
 
 namespace SqlServerStandIn
 {
-    enum SqlType { Int, BigInt, SmallInt, TinyInt, Bit, Float, Real, DateTime, Numeric, VarChar, NVarChar, VarBinary }
+    enum SqlType { Int, BigInt, SmallInt, TinyInt, Bit, Float, DateTime, Numeric, VarChar }
 
     class Column
     {
@@ -36,7 +36,7 @@ namespace SqlServerStandIn
 
     class Param
     {
-        public object Value;       // long, double, string, byte[] or null
+        public object Value;       // long, double, string or null
         public bool IsString;
     }
 
@@ -126,9 +126,7 @@ namespace SqlServerStandIn
             foreach (var st in statements)
             {
                 if (st.Count == 0) continue;
-                if (st[0].Is("SET") && st.Count > 1 && st[1].Is("NOCOUNT")) continue;
-                if (st[0].Is("RETURN") || st[0].Is("GO")) continue;
-                if (st[0].Is("CREATE") && st.Count > 1 && (st[1].Is("PROC") || st[1].Is("PROCEDURE") || st[1].Is("OR")))
+                if (st[0].Is("CREATE") && st.Count > 1 && (st[1].Is("PROC") || st[1].Is("PROCEDURE")))
                 {
                     var proc = TSql.ParseProcedure(st);
                     using (var c = connection.CreateCommand())
@@ -136,17 +134,6 @@ namespace SqlServerStandIn
                         c.CommandText = "INSERT OR REPLACE INTO __procedures (NAME, DEFINITION) VALUES ($n, $d)";
                         c.Parameters.AddWithValue("$n", proc.Name);
                         c.Parameters.AddWithValue("$d", TSql.EmitRaw(st));
-                        c.ExecuteNonQuery();
-                    }
-                    results.Add(new StatementResult());
-                    continue;
-                }
-                if (st[0].Is("DROP") && st.Count > 2 && (st[1].Is("PROC") || st[1].Is("PROCEDURE")))
-                {
-                    using (var c = connection.CreateCommand())
-                    {
-                        c.CommandText = "DELETE FROM __procedures WHERE NAME = $n";
-                        c.Parameters.AddWithValue("$n", TSql.LastPart(TSql.Unquote(st[st.Count - 1])));
                         c.ExecuteNonQuery();
                     }
                     results.Add(new StatementResult());
@@ -170,9 +157,8 @@ namespace SqlServerStandIn
         SqlError Error(string sql)
         {
             string msg = raw.sqlite3_errmsg(db).utf8_to_string();
-            int number = msg.StartsWith("no such table") ? 208 : msg.StartsWith("no such column") ? 207 : msg.Contains("UNIQUE constraint") ? 2627 : msg.Contains("NOT NULL constraint") ? 515 : 50000;
             Console.Error.WriteLine("sql error: " + msg + " in: " + sql);
-            return new SqlError(msg, number);
+            return new SqlError(msg);
         }
 
         StatementResult Step(sqlite3_stmt stmt, Dictionary<string, Param> ps, ushort cmd, string sql)
@@ -188,7 +174,6 @@ namespace SqlServerStandIn
                     case null: raw.sqlite3_bind_null(stmt, i); break;
                     case long l: raw.sqlite3_bind_int64(stmt, i, l); break;
                     case double d: raw.sqlite3_bind_double(stmt, i, d); break;
-                    case byte[] b: raw.sqlite3_bind_blob(stmt, i, b); break;
                     default: raw.sqlite3_bind_text(stmt, i, p.Value.ToString()); break;
                 }
             }
@@ -206,7 +191,6 @@ namespace SqlServerStandIn
                         case raw.SQLITE_INTEGER: row[c] = raw.sqlite3_column_int64(stmt, c); break;
                         case raw.SQLITE_FLOAT: row[c] = raw.sqlite3_column_double(stmt, c); break;
                         case raw.SQLITE_TEXT: row[c] = raw.sqlite3_column_text(stmt, c).utf8_to_string(); break;
-                        case raw.SQLITE_BLOB: row[c] = raw.sqlite3_column_blob(stmt, c).ToArray(); break;
                         default: row[c] = null; break;
                     }
                 }
@@ -238,8 +222,6 @@ namespace SqlServerStandIn
             {
                 int i = set.Columns.IndexOf(col);
                 if (col.Type == SqlType.VarChar) col.Max = rows.Any(r => r[i] is string s && Ansi.GetByteCount(s) > 8000);
-                if (col.Type == SqlType.NVarChar) col.Max = rows.Any(r => r[i] is string s && s.Length > 4000);
-                if (col.Type == SqlType.VarBinary) col.Max = rows.Any(r => r[i] is byte[] b && b.Length > 8000);
                 if (col.Type == SqlType.Numeric && col.Scale == 0)
                     col.Scale = Math.Min(10, rows.Select(r => r[i] is decimal d ? (int)((decimal.GetBits(d)[3] >> 16) & 0xFF) : 0).DefaultIfEmpty(0).Max());
             }
@@ -264,22 +246,17 @@ namespace SqlServerStandIn
             switch (name)
             {
                 case "int": case "integer": col.Type = SqlType.Int; break;
-                case "bigint": col.Type = SqlType.BigInt; break;
                 case "smallint": col.Type = SqlType.SmallInt; break;
                 case "tinyint": col.Type = SqlType.TinyInt; break;
                 case "bit": col.Type = SqlType.Bit; break;
                 case "float": case "double": case "double precision": col.Type = SqlType.Float; break;
-                case "real": col.Type = SqlType.Real; break;
                 case "datetime": case "smalldatetime": case "datetime2": case "date": col.Type = SqlType.DateTime; break;
-                case "money": case "smallmoney": col.Type = SqlType.Numeric; col.Scale = 4; break;
                 case "numeric": case "decimal":
                     col.Type = SqlType.Numeric;
                     var parts = args.Split(',');
                     if (parts.Length == 2 && int.TryParse(parts[1].Trim(), out int scale)) col.Scale = scale;
                     break;
                 case "char": case "varchar": case "text": case "character": case "sysname": col.Type = SqlType.VarChar; break;
-                case "nchar": case "nvarchar": case "ntext": col.Type = SqlType.NVarChar; break;
-                case "binary": case "varbinary": case "image": case "blob": col.Type = SqlType.VarBinary; break;
                 default: return false;
             }
             return true;
@@ -290,7 +267,6 @@ namespace SqlServerStandIn
         {
             var vs = values.Where(v => v != null).ToList();
             if (vs.Count == 0 || vs.Any(v => v is string)) col.Type = SqlType.VarChar;
-            else if (vs.Any(v => v is byte[])) col.Type = SqlType.VarBinary;
             else if (vs.Any(v => v is double)) col.Type = SqlType.Float;
             else col.Type = vs.All(v => (long)v >= int.MinValue && (long)v <= int.MaxValue) ? SqlType.Int : SqlType.BigInt;
         }
@@ -312,7 +288,6 @@ namespace SqlServerStandIn
                         if (v is string bs && bool.TryParse(bs, out bool b)) return b;
                         return AsDouble(v) != 0;
                     case SqlType.Float: return AsDouble(v);
-                    case SqlType.Real: return (float)AsDouble(v);
                     case SqlType.Numeric: return v is string ns ? decimal.Parse(ns, NumberStyles.Float, CultureInfo.InvariantCulture) : v is long nl ? (decimal)nl : (decimal)(double)v;
                     case SqlType.DateTime:
                         if (v is string ds)
@@ -321,8 +296,7 @@ namespace SqlServerStandIn
                             return DateTime.Parse(ds, CultureInfo.InvariantCulture);
                         }
                         return new DateTime(1900, 1, 1).AddDays(AsDouble(v));
-                    case SqlType.VarBinary: return v is byte[] ? v : Encoding.UTF8.GetBytes(Text(v));
-                    default: return v is byte[] bb ? Encoding.UTF8.GetString(bb) : Text(v);
+                    default: return Text(v);
                 }
             }
             catch (Exception e) when (!(e is SqlError))

@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace SqlServerStandIn
@@ -36,7 +35,7 @@ namespace SqlServerStandIn
             {
                 foreach (var script in scripts)
                 {
-                    string sql = Regex.Replace(File.ReadAllText(script), @"^\s*GO\s*$", "", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+                    string sql = File.ReadAllText(script);
                     engine.ExecuteBatch(sql, null, out var error);
                     if (error != null)
                     {

@@ -56,9 +56,8 @@ namespace SqlServerStandIn
                 }
                 int start = i;
                 Tok t;
-                if (c == '\'' || ((c == 'N' || c == 'n') && i + 1 < n && sql[i + 1] == '\''))
+                if (c == '\'')
                 {
-                    if (c != '\'') i++;
                     var sb = new StringBuilder();
                     i++;
                     while (i < n)
@@ -117,12 +116,10 @@ namespace SqlServerStandIn
                 else
                 {
                     string two = i + 1 < n ? sql.Substring(i, 2) : "";
-                    if (two == "<>" || two == "<=" || two == ">=" || two == "!=" || two == "||" || two == "!<" || two == "!>") i += 2;
+                    if (two == "<>" || two == "<=" || two == ">=" || two == "!=" || two == "||") i += 2;
                     else i++;
                     string raw = sql.Substring(start, i - start);
-                    if (raw == "!<") raw = ">=";
-                    if (raw == "!>") raw = "<=";
-                    t = new Tok(TokKind.Punct, sql.Substring(start, i - start), raw);
+                    t = new Tok(TokKind.Punct, raw, raw);
                 }
                 t.Pre = pre.ToString();
                 pre.Clear();
@@ -172,7 +169,6 @@ namespace SqlServerStandIn
         static bool IsProcedureStart(List<Tok> toks, int i)
         {
             int j = i + 1;
-            if (j + 1 < toks.Count && toks[j].Is("OR") && toks[j + 1].Is("ALTER")) j += 2;
             return j < toks.Count && (toks[j].Is("PROCEDURE") || toks[j].Is("PROC"));
         }
 
@@ -219,9 +215,7 @@ namespace SqlServerStandIn
         public static ProcDef ParseProcedure(List<Tok> toks)
         {
             var p = new ProcDef();
-            int i = 1;
-            if (toks[i].Is("OR")) i += 2;
-            i++;
+            int i = 2;
             var name = new StringBuilder();
             while (i < toks.Count && (toks[i].Kind == TokKind.Word || toks[i].Kind == TokKind.Ident || toks[i].IsP(".")) && !toks[i].Is("AS"))
             {
@@ -283,7 +277,7 @@ namespace SqlServerStandIn
             for (int i = 0; i < t.Count; i++)
             {
                 bool call = i + 2 < t.Count && t[i + 1].IsP("(") && t[i + 2].IsP(")");
-                if (t[i].Kind == TokKind.Word && call && (t[i].Is("GETDATE") || t[i].Is("SYSDATETIME") || t[i].Is("CURRENT_TIMESTAMP")))
+                if (t[i].Kind == TokKind.Word && call && t[i].Is("GETDATE"))
                 {
                     t[i] = new Tok(TokKind.Word, t[i].Raw, Now) { Pre = t[i].Pre };
                     t.RemoveRange(i + 1, 2);
@@ -293,16 +287,8 @@ namespace SqlServerStandIn
                     t[i] = new Tok(TokKind.Word, t[i].Raw, "last_insert_rowid()") { Pre = t[i].Pre };
                     t.RemoveRange(i + 1, 2);
                 }
-                else if (t[i].Kind == TokKind.Param && t[i].Raw.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase))
-                    t[i] = new Tok(TokKind.Word, t[i].Raw, "last_insert_rowid()") { Pre = t[i].Pre };
-                else if (t[i].Kind == TokKind.Word && i + 1 < t.Count && t[i + 1].IsP("("))
-                {
-                    if (t[i].Is("ISNULL")) t[i].Text = "IFNULL";
-                    else if (t[i].Is("LEN")) t[i].Text = "LENGTH";
-                    else if (t[i].Is("SUBSTRING")) t[i].Text = "SUBSTR";
-                }
-                else if (t[i].Kind == TokKind.Word && t[i].Is("CURRENT_TIMESTAMP"))
-                    t[i] = new Tok(TokKind.Word, t[i].Raw, Now) { Pre = t[i].Pre };
+                else if (t[i].Kind == TokKind.Word && t[i].Is("ISNULL") && i + 1 < t.Count && t[i + 1].IsP("("))
+                    t[i].Text = "IFNULL";
                 else if (t[i].IsP("+"))
                 {
                     bool Stringy(Tok x) => x.Kind == TokKind.Str || (x.Kind == TokKind.Param && stringParams.Contains(x.Raw.Substring(1)));
@@ -371,9 +357,9 @@ namespace SqlServerStandIn
         }
 
         static readonly HashSet<string> StringTypes = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-            { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "character" };
+            { "char", "varchar", "text", "sysname", "character" };
         static readonly HashSet<string> ColumnConstraintWords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-            { "NOT", "NULL", "PRIMARY", "IDENTITY", "DEFAULT", "CONSTRAINT", "UNIQUE", "CHECK", "REFERENCES", "COLLATE", "CLUSTERED", "NONCLUSTERED", "FOREIGN" };
+            { "NOT", "NULL", "PRIMARY", "IDENTITY", "DEFAULT", "CONSTRAINT", "UNIQUE", "CHECK", "REFERENCES", "FOREIGN" };
 
         // CREATE TABLE: T-SQL types kept as the declared type (so results can carry them), IDENTITY -> INTEGER
         // PRIMARY KEY AUTOINCREMENT, string columns compared case-insensitively, (max) -> " max".
@@ -395,7 +381,6 @@ namespace SqlServerStandIn
             }
             if (seg.Count > 0) segs.Add(seg);
 
-            string identity = null;
             var outSegs = new List<List<Tok>>();
             foreach (var s in segs)
             {
@@ -403,7 +388,7 @@ namespace SqlServerStandIn
                 var first = s[0];
                 if (first.Is("CONSTRAINT") || first.Is("PRIMARY") || first.Is("UNIQUE") || first.Is("FOREIGN") || first.Is("CHECK"))
                 {
-                    outSegs.Add(s.Where(x => !x.Is("CLUSTERED") && !x.Is("NONCLUSTERED")).ToList());
+                    outSegs.Add(s);
                     continue;
                 }
                 var o = new List<Tok> { s[0] };
@@ -425,31 +410,12 @@ namespace SqlServerStandIn
                 int id = rest.FindIndex(x => x.Is("IDENTITY"));
                 if (id >= 0)
                 {
-                    identity = Unquote(s[0]);
                     outSegs.Add(new List<Tok> { s[0], W("INTEGER PRIMARY KEY AUTOINCREMENT") });
                     continue;
                 }
-                bool isString = StringTypes.Contains(typeName.ToString().Split(' ')[0]);
-                int coll = rest.FindIndex(x => x.Is("COLLATE"));
-                if (coll >= 0 && coll + 1 < rest.Count)
-                {
-                    bool ci = rest[coll + 1].Raw.IndexOf("_CI", StringComparison.OrdinalIgnoreCase) >= 0 || rest[coll + 1].Is("NOCASE");
-                    rest[coll + 1] = W(ci ? "NOCASE" : "BINARY");
-                }
-                else if (isString) o.Add(W("COLLATE NOCASE"));
-                o.AddRange(rest.Where(x => !x.Is("CLUSTERED") && !x.Is("NONCLUSTERED")));
+                if (StringTypes.Contains(typeName.ToString().Split(' ')[0])) o.Add(W("COLLATE NOCASE"));
+                o.AddRange(rest);
                 outSegs.Add(o);
-            }
-            if (identity != null)
-            {
-                // A table-level PRIMARY KEY on the identity column is already said by the column.
-                outSegs.RemoveAll(s =>
-                {
-                    int pk = s.FindIndex(x => x.Is("PRIMARY"));
-                    if (pk < 0 || !(s[0].Is("CONSTRAINT") || s[0].Is("PRIMARY"))) return false;
-                    var cols = s.Skip(pk).Where(x => x.Kind == TokKind.Word || x.Kind == TokKind.Ident).Where(x => !x.Is("PRIMARY") && !x.Is("KEY") && !x.Is("ASC") && !x.Is("DESC")).ToList();
-                    return cols.Count == 1 && string.Equals(Unquote(cols[0]), identity, StringComparison.OrdinalIgnoreCase);
-                });
             }
             var result = t.Take(open + 1).ToList();
             for (int k = 0; k < outSegs.Count; k++)

@@ -11,7 +11,7 @@ namespace SqlServerStandIn
 {
     class TdsConnection
     {
-        const byte TypeBatch = 0x01, TypeRpc = 0x03, TypeReply = 0x04, TypeAttention = 0x06, TypeTransaction = 0x0E, TypeLogin7 = 0x10, TypePrelogin = 0x12;
+        const byte TypeBatch = 0x01, TypeRpc = 0x03, TypeReply = 0x04, TypeAttention = 0x06, TypeLogin7 = 0x10, TypePrelogin = 0x12;
         static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };   // Latin1 code page 1252, case-insensitive
 
         readonly TcpClient client;
@@ -42,7 +42,6 @@ namespace SqlServerStandIn
                         case TypeBatch: Send(Batch(payload)); break;
                         case TypeRpc: Send(Rpc(payload)); break;
                         case TypeAttention: { var w = new TokenWriter(); w.Done(0xFD, 0x20, 0, 0); Send(w.ToArray()); break; }
-                        case TypeTransaction: { var w = new TokenWriter(); w.Done(0xFD, 0, 0, 0); Send(w.ToArray()); break; }
                         default: return;
                     }
                 }
@@ -262,13 +261,10 @@ namespace SqlServerStandIn
                     case 0x34: return Fixed(t, 2);
                     case 0x38: return Fixed(t, 4);
                     case 0x7F: return Fixed(t, 8);
-                    case 0x3A: return Fixed(t, 4);
                     case 0x3B: return Fixed(t, 4);
-                    case 0x3C: return Fixed(t, 8);
                     case 0x3D: return Fixed(t, 8);
                     case 0x3E: return Fixed(t, 8);
-                    case 0x7A: return Fixed(t, 4);
-                    case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24:
+                    case 0x26: case 0x68: case 0x6D: case 0x6F:
                         {
                             Byte();
                             int len = Byte();
@@ -287,31 +283,10 @@ namespace SqlServerStandIn
                             if (scale == 0 && mag >= long.MinValue && mag <= long.MaxValue) return new Param { Value = (long)mag };
                             return new Param { Value = (double)mag / Math.Pow(10, scale) };
                         }
-                    case 0x28:
-                        {
-                            int len = Byte();
-                            return len == 0 ? new Param() : new Param { Value = Date(Take(3)).ToString("yyyy-MM-dd 00:00:00.000") };
-                        }
-                    case 0x29: case 0x2A: case 0x2B:
-                        {
-                            int scale = Byte();
-                            int len = Byte();
-                            if (len == 0) return new Param();
-                            var b = Take(len);
-                            int tlen = len - (t == 0x29 ? 0 : 3) - (t == 0x2B ? 2 : 0);
-                            long units = 0;
-                            for (int i = tlen - 1; i >= 0; i--) units = (units << 8) | b[i];
-                            var time = TimeSpan.FromTicks(units * (long)Math.Pow(10, 7 - scale));
-                            if (t == 0x29) return new Param { Value = time.ToString(@"hh\:mm\:ss\.fff"), IsString = true };
-                            var d = new byte[3];
-                            Array.Copy(b, tlen, d, 0, 3);
-                            return new Param { Value = Engine.DateText(Date(d).Add(time)) };
-                        }
-                    case 0xA7: case 0xAF: case 0xE7: case 0xEF: case 0xA5: case 0xAD:
+                    case 0xA7: case 0xAF: case 0xE7: case 0xEF:
                         {
                             int max = UShort();
-                            bool text = t != 0xA5 && t != 0xAD;
-                            if (text) Take(5);
+                            Take(5);
                             byte[] data;
                             if (max == 0xFFFF) data = Plp();
                             else
@@ -321,10 +296,10 @@ namespace SqlServerStandIn
                             }
                             return Bytes(t, data);
                         }
-                    case 0x23: case 0x63: case 0x22:
+                    case 0x23:
                         {
                             Int();
-                            if (t != 0x22) Take(5);
+                            Take(5);
                             int len = Int();
                             return Bytes(t, len == -1 ? null : Take(len));
                         }
@@ -350,35 +325,24 @@ namespace SqlServerStandIn
 
             static Param Bytes(byte t, byte[] data)
             {
-                if (data == null) return new Param { IsString = t != 0xA5 && t != 0xAD && t != 0x22 };
+                if (data == null) return new Param { IsString = true };
                 switch (t)
                 {
-                    case 0xE7: case 0xEF: case 0x63: return new Param { Value = Encoding.Unicode.GetString(data), IsString = true };
-                    case 0xA5: case 0xAD: case 0x22: return new Param { Value = data };
+                    case 0xE7: case 0xEF: return new Param { Value = Encoding.Unicode.GetString(data), IsString = true };
                     default: return new Param { Value = Engine.Ansi.GetString(data), IsString = true };
                 }
             }
-
-            static DateTime Date(byte[] b) => new DateTime(1, 1, 1).AddDays(b[0] | (b[1] << 8) | (b[2] << 16));
 
             Param Fixed(byte t, int len)
             {
                 var b = Take(len);
                 switch (t)
                 {
-                    case 0x24: return new Param { Value = new Guid(b).ToString(), IsString = true };
                     case 0x3B: case 0x3E: case 0x6D:
                         return new Param { Value = len == 4 ? BitConverter.ToSingle(b, 0) : BitConverter.ToDouble(b, 0) };
-                    case 0x3C: case 0x7A: case 0x6E:
+                    case 0x3D: case 0x6F:
                         {
-                            long m = len == 4 ? BitConverter.ToInt32(b, 0) : ((long)BitConverter.ToInt32(b, 0) << 32) | BitConverter.ToUInt32(b, 4);
-                            return new Param { Value = m / 10000.0 };
-                        }
-                    case 0x3A: case 0x3D: case 0x6F:
-                        {
-                            DateTime d = len == 4
-                                ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2))
-                                : new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(b, 4) / 0.3));
+                            DateTime d = new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(b, 4) / 0.3));
                             return new Param { Value = Engine.DateText(d) };
                         }
                     default:
@@ -472,12 +436,9 @@ namespace SqlServerStandIn
                     case SqlType.TinyInt: Byte(0x26); Byte(1); break;
                     case SqlType.Bit: Byte(0x68); Byte(1); break;
                     case SqlType.Float: Byte(0x6D); Byte(8); break;
-                    case SqlType.Real: Byte(0x6D); Byte(4); break;
                     case SqlType.DateTime: Byte(0x6F); Byte(8); break;
                     case SqlType.Numeric: Byte(0x6C); Byte(17); Byte(38); Byte(c.Scale); break;
                     case SqlType.VarChar: Byte(0xA7); UShort(c.Max ? 0xFFFF : 8000); Bytes(collation); break;
-                    case SqlType.NVarChar: Byte(0xE7); UShort(c.Max ? 0xFFFF : 8000); Bytes(collation); break;
-                    case SqlType.VarBinary: Byte(0xA5); UShort(c.Max ? 0xFFFF : 8000); break;
                 }
                 BVarChar(c.Name.Length > 128 ? c.Name.Substring(0, 128) : c.Name);
             }
@@ -498,7 +459,6 @@ namespace SqlServerStandIn
                 case SqlType.TinyInt: if (v == null) Byte(0); else { Byte(1); Byte((byte)v); } break;
                 case SqlType.Bit: if (v == null) Byte(0); else { Byte(1); Byte((bool)v ? 1 : 0); } break;
                 case SqlType.Float: if (v == null) Byte(0); else { Byte(8); Bytes(BitConverter.GetBytes((double)v)); } break;
-                case SqlType.Real: if (v == null) Byte(0); else { Byte(4); Bytes(BitConverter.GetBytes((float)v)); } break;
                 case SqlType.DateTime:
                     if (v == null) { Byte(0); break; }
                     {
@@ -525,8 +485,6 @@ namespace SqlServerStandIn
                     }
                     break;
                 case SqlType.VarChar: Var(c, v == null ? null : Engine.Ansi.GetBytes((string)v)); break;
-                case SqlType.NVarChar: Var(c, v == null ? null : Encoding.Unicode.GetBytes((string)v)); break;
-                case SqlType.VarBinary: Var(c, (byte[])v); break;
             }
         }
 

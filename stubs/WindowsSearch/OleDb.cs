@@ -55,15 +55,13 @@ namespace System.Data.OleDb
                 throw new InvalidOperationException("The query has no SCOPE='file:...': " + query);
             }
             string folder = scope.Groups[1].Value.Replace("''", "'");
-            bool filesOnly = Regex.IsMatch(where, @"System\.ItemType\s*<>\s*'Directory'", RegexOptions.IgnoreCase);
 
-            // Each CONTAINS('"word*"') is a word that must start a word of the text; without '*' the whole word.
+            // Each CONTAINS('"word*"') is a word that must start a word of the text.
             List<Regex> words = new List<Regex>();
-            foreach (Match contains in Regex.Matches(where, @"CONTAINS\s*\(\s*'""((?:[^""']|'')*)""'\s*\)", RegexOptions.IgnoreCase))
+            foreach (Match contains in Regex.Matches(where, @"CONTAINS\s*\(\s*'""((?:[^""']|'')*)\*""'\s*\)", RegexOptions.IgnoreCase))
             {
                 string word = contains.Groups[1].Value.Replace("''", "'");
-                string pattern = word.EndsWith("*") ? Regex.Escape(word.TrimEnd('*')) : Regex.Escape(word) + @"\b";
-                words.Add(new Regex(@"\b" + pattern, RegexOptions.IgnoreCase));
+                words.Add(new Regex(@"\b" + Regex.Escape(word), RegexOptions.IgnoreCase));
             }
 
             foreach (string column in columns)
@@ -77,14 +75,9 @@ namespace System.Data.OleDb
             }
 
             int count = 0;
-            foreach (string path in Directory.EnumerateFileSystemEntries(folder, "*", SearchOption.AllDirectories))
+            foreach (string path in Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories))
             {
-                bool isDirectory = Directory.Exists(path);
-                if (isDirectory && filesOnly)
-                {
-                    continue;
-                }
-                string text = isDirectory ? "" : File.ReadAllText(path);
+                string text = File.ReadAllText(path);
 
                 // The rank is the number of hits of all words, at most 1000 as in the index.
                 int hits = 0;

@@ -17,7 +17,6 @@ namespace WorkflowManager.Forms
         {
             this.lblTemplate = new System.Windows.Forms.Label();
             this.txtTemplate = new System.Windows.Forms.TextBox();
-            this.btnTemplate = new System.Windows.Forms.Button();
             this.btnExport = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.dlgSave = new System.Windows.Forms.SaveFileDialog();
@@ -36,18 +35,8 @@ namespace WorkflowManager.Forms
             this.txtTemplate.Location = new System.Drawing.Point(70, 12);
             this.txtTemplate.Name = "txtTemplate";
             this.txtTemplate.ReadOnly = true;
-            this.txtTemplate.Size = new System.Drawing.Size(262, 20);
+            this.txtTemplate.Size = new System.Drawing.Size(302, 20);
             this.txtTemplate.TabIndex = 0;
-            // 
-            // btnTemplate
-            // 
-            this.btnTemplate.Location = new System.Drawing.Point(338, 10);
-            this.btnTemplate.Name = "btnTemplate";
-            this.btnTemplate.Size = new System.Drawing.Size(34, 23);
-            this.btnTemplate.TabIndex = 1;
-            this.btnTemplate.Text = "...";
-            this.btnTemplate.UseVisualStyleBackColor = true;
-            this.btnTemplate.Click += new System.EventHandler(this.btnTemplate_Click);
             // 
             // btnExport
             // 
@@ -84,7 +73,6 @@ namespace WorkflowManager.Forms
             this.ClientSize = new System.Drawing.Size(384, 81);
             this.Controls.Add(this.lblTemplate);
             this.Controls.Add(this.txtTemplate);
-            this.Controls.Add(this.btnTemplate);
             this.Controls.Add(this.btnExport);
             this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -102,7 +90,6 @@ namespace WorkflowManager.Forms
 
         private System.Windows.Forms.Label lblTemplate;
         private System.Windows.Forms.TextBox txtTemplate;
-        private System.Windows.Forms.Button btnTemplate;
         private System.Windows.Forms.Button btnExport;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.SaveFileDialog dlgSave;

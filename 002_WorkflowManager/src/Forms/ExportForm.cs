@@ -43,12 +43,6 @@ namespace WorkflowManager.Forms
             ShowTemplate();
         }
 
-        private void btnTemplate_Click(object sender, EventArgs e)
-        {
-            ChooseTemplate();
-            ShowTemplate();
-        }
-
         private void ChooseTemplate()
         {
             List<object[]> rows = LookupForm.Lookup(new[] { "IDSEQ" }, "SELECT IDSEQ, NAME, DESCRIPTION, PROF_TYPE FROM WorkflowTemplates", new[] { "", "Name", "Description", "Profile" }, new[] { 0, 100, 0, -1 }, false);

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Text;
 using System.Windows.Forms;
 
 namespace WorkflowManager.Forms
@@ -35,18 +34,8 @@ namespace WorkflowManager.Forms
 
         private void txtSearch_TextChanged(object sender, EventArgs e)
         {
-            // The typed text is a prefix: quotes are doubled and LIKE's wildcards taken literally.
-            StringBuilder prefix = new StringBuilder();
-            foreach (char ch in txtSearch.Text)
-            {
-                if (ch == '\'')
-                    prefix.Append("''");
-                else if ("*%[]".IndexOf(ch) >= 0)
-                    prefix.Append('[').Append(ch).Append(']');
-                else
-                    prefix.Append(ch);
-            }
-            _view.RowFilter = "ITEMID LIKE '" + prefix + "*'";
+            // The typed text is a prefix, its quotes doubled.
+            _view.RowFilter = "ITEMID LIKE '" + txtSearch.Text.Replace("'", "''") + "*'";
         }
 
         private void btnOK_Click(object sender, EventArgs e)
