@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using WorkflowManager;
 using WorkflowManager.Controls;
+using WorkflowManager.Definitions;
 using WorkflowManager.Forms;
 using WorkflowManager.Items;
 using Xunit;
@@ -25,13 +26,6 @@ namespace Tests
         static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
-        }
-
-        /// <summary>The texts a message box holds (its caption and its message).</summary>
-        static string Texts(Form box)
-        {
-            return string.Join("|", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
         }
 
         static void ItemMenu(Canvas canvas, int x, int y, string entry)
@@ -244,6 +238,71 @@ namespace Tests
             Assert.Null(db.Sql("SELECT FP_IDSEQ FROM WorkflowFileItems WHERE IDSEQ = @p0", later));
         }
     
+        [Fact]
+        public void The_dialogs_controls_keep_what_they_are_given_and_change_only_by_the_users_choice()
+        {
+            Canvas canvas = Open(Canvas.WorkflowType.Profile, "CONV");
+            Item item = new Item(ItemType.Input, canvas) { Subject = "Buyer" };
+            canvas.Items.Add(item);
+            // A new Input item has no inputs yet, so its preview lists none.
+            Assert.DoesNotContain(item.GetPropertyPreviewBody(), line => line.Item1 == "Input");
+
+            string seen = null;
+            Answer(f =>
+            {
+                // Entry no longer allowed: "When" with Any, not a hidden Entry.
+                AddWhenControl when = Find<AddWhenControl>(f, "addWhenControl");
+                when.AllowEntryType = true;
+                when.WaitType = WaitType.Entry;
+                when.AllowEntryType = false;
+
+                // A date given from outside is kept as it is, and a new list keeps its type.
+                Tab(f, "tabDates");
+                DateSelect due = Find<DateSelect>(f, "dsDue");
+                int changes = 0;
+                due.ValueChanged += (sender, e) => changes++;
+                ItemDate field = new ItemDate(DateType.Field, 2, OffsetType.Weeks, "Files", "LIMIT_DATE");
+                due.ItemDate = field;
+                bool same = ReferenceEquals(field, due.ItemDate) && field.Table == "Files";
+                due.ItemDate = new ItemDate(DateType.Parent_Due, 3);
+                due.ListType = DateSelect.ListTypes.ItemDates;
+
+                // Opening the role list chooses no role.
+                OwnerSelect owner = Find<OwnerSelect>(f, "ownerSelect");
+                owner.Owner = new TaskOwner(TaskOwner.OwnerType.FileOwner);
+                UiDriver.Call(UiDriver.Get<ComboBox>(owner, "cboUserRole"), "OnDropDown", EventArgs.Empty);
+
+                // The input field list holds input fields only, and the first one gives its label.
+                Tab(f, "tabInputs");
+                Find<Button>(f, "btnAddInput").PerformClick();
+                FieldSelect input = Find<FieldSelect>(f, "fsInputField");
+                input.Table = "FileCalc";
+                string label = Find<TextBox>(f, "txtInputLabel").Text;
+                input.Table = "Files";
+                bool inputsOnly = UiDriver.Get<ComboBox>(input, "cboField").Items.Cast<ColumnDefinition>().All(c => c.Input);
+
+                seen = string.Join("|", when.WaitType, same, changes, due.ItemDate.Type, owner.Owner, label, inputsOnly);
+                f.DialogResult = DialogResult.Cancel;
+            });
+            item.ShowProperties();
+            Assert.Equal("Any|True|0|Parent_Due|File Owner|Deposit|True", seen);
+        }
+
+        [Fact]
+        public void Billing_code_reads_and_failed_saves_give_their_connections_back()
+        {
+            int id = FileWithTask("IPPOOL");
+            Item item = Open(Canvas.WorkflowType.File, "IPPOOL").GetItemByID(id);
+            // A location beyond the SMALLINT columns makes the save fail. Each read and each failed save must give its
+            // connection back, or the pool of 100 runs dry.
+            item.Location = new System.Drawing.Point(40000, 100);
+            for (int n = 0; n <= 100; n++)
+            {
+                Assert.Equal(TimeScaleType.Time, new TimeItem("ATT").TimeScaleType);
+                Assert.ThrowsAny<Exception>(() => item.SaveItemLocation());
+            }
+        }
+
         [Fact]
         public void The_billing_code_picker_lists_the_codes_starting_with_the_typed_text_and_sets_the_chosen_one()
         {

@@ -84,6 +84,26 @@ namespace Tests
         }
 
         [Fact]
+        public void Cancel_leaves_the_settings_as_they_were()
+        {
+            // The '_DEFAULT' rows give "For Highlighted Item" and Normal.
+            Start("PREFCANC");
+            byte mode = Canvas.SHOW_PROPERTIES_TYPE;
+            int step = Canvas.MOVE_AMOUNT;
+            using (OptionsForm form = new OptionsForm())
+            {
+                UiDriver.Answer(f =>
+                {
+                    UiDriver.Get<RadioButton>(f, "rdoPropNever").PerformClick();
+                    UiDriver.Get<RadioButton>(f, "rdoKeyScrollFast").PerformClick();
+                    UiDriver.Get<Button>(f, "btnCancel").PerformClick();
+                });
+                Assert.Equal(DialogResult.Cancel, form.ShowDialog());
+            }
+            Assert.Equal(new[] { mode, step }, new[] { Canvas.SHOW_PROPERTIES_TYPE, Canvas.MOVE_AMOUNT });
+        }
+
+        [Fact]
         public void Restore_defaults_gives_the_user_the_DEFAULT_rows_again()
         {
             Start("PREFREST");
@@ -127,18 +147,28 @@ namespace Tests
         [Fact]
         public void Lookup_narrows_by_search_picks_by_keys_returns_every_chosen_row_or_none_and_runs_its_buttons()
         {
-            string query = "SELECT 'Apple' NAME, 1 N UNION SELECT 'Apricot', 2 UNION SELECT 'Banana', 3";
+            string query = "SELECT 'Apple' NAME, 1 N UNION SELECT 'Apricot', 2 UNION SELECT 'Banana', 3 UNION SELECT '[draft]', 4";
             string[] columns = { "NAME", "N" }, captions = { "Name", "No" };
-            int narrowed = 0;
+            int narrowed = 0, bracket = 0;
             UiDriver.Answer(f =>
             {
                 LookupForm lookup = (LookupForm)f;
+                try
+                {
+                    lookup.txtSearch.Text = "[d";
+                    bracket = lookup.Grid.Rows.Count;
+                }
+                catch (Exception)
+                {
+                    bracket = -1;
+                }
                 lookup.txtSearch.Text = "ap";
                 narrowed = lookup.Grid.Rows.Count;
                 UiDriver.Call(lookup.txtSearch, "OnKeyDown", new KeyEventArgs(Keys.Down));
                 UiDriver.Call(lookup.txtSearch, "OnKeyDown", new KeyEventArgs(Keys.Return));
             });
             List<object[]> picked = LookupForm.Lookup(columns, query, captions, null, false);
+            Assert.Equal(1, bracket);
             Assert.Equal(2, narrowed);
             Assert.Equal("Apricot", picked.Single()[0]);
 

@@ -95,6 +95,21 @@ namespace Tests
             Assert.All(hits, h => Assert.True((int)h[1] > 0));
             Assert.All(hits, h => Assert.Equal(1, (int)h[2]));
             Assert.Empty(Rows("SELECT SESSION FROM dcItemsSearchProgress WHERE SESSION = @Session", session));
+
+            // A quoted phrase searches its words.
+            string quoted = Guid.NewGuid().ToString("N");
+            string failed = null;
+            UiDriver.Answer(box =>
+            {
+                if (UiDriver.Texts(box).Contains("Full Text Search"))
+                {
+                    failed = UiDriver.Texts(box);
+                    box.DialogResult = DialogResult.OK;
+                }
+            });
+            WindowsSearch.PerformSearch(new[] { "WindowsSearch", "sa", "", db.DataSource, catalog, root, quoted, "1", "", "\"contr land\"" });
+            Assert.Null(failed);
+            Assert.Equal(hits.Select(h => h[0]), Rows("SELECT PATH FROM dcItemsSearch WHERE SESSION = @Session ORDER BY PATH", quoted).Select(h => h[0]));
         }
 
         static int FreePort()

@@ -105,7 +105,8 @@ namespace Tests
             MethodInfo programMain = typeof(frmMain).Assembly.GetType("WorkflowManager.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
             string[][] starts = {
                 new[] { "dradevo", "2.1.4.8", "0", "127.0.0.2", "OTHER", "sa", "ADMIN", "" },
-                new[] { "dradevo", "2.1.4.7", "0", "127.0.0.2", "OTHER", "sa", "ADMIN", "", "" } };
+                new[] { "dradevo", "2.1.4.7", "0", "127.0.0.2", "OTHER", "sa", "ADMIN", "", "" },
+                new[] { "dradevo", "2.1.3.10", "0", "127.0.0.2", "OTHER", "sa", "ADMIN", "", "" } };
             foreach (string[] args in starts)
             {
                 bool shown = false;

@@ -55,8 +55,9 @@ namespace SearchApp
                 return;
             }
 
-            // Creates the SQL command string with search terms.
-            string[] strTokens = strSearchInput.Split();
+            // Creates the SQL command string with search terms. Double quotes would end the
+            // CONTAINS phrase early, so they separate words like spaces do.
+            string[] strTokens = strSearchInput.Replace("\"", " ").Split();
             string strWhere = "";
             for (int i = 0; i < strTokens.Length; i++)
             {
@@ -136,6 +137,9 @@ namespace SearchApp
                 catch
                 {
                 }
+
+                odaData.Dispose();
+                odbConnection.Dispose();
 
                 MessageBox.Show("Unable to complete the Full Text Search." + Environment.NewLine + Environment.NewLine + "If problem persists, please contact the manufacturer with the following details:" + Environment.NewLine + Environment.NewLine + ex.Message);
                 Application.Exit();

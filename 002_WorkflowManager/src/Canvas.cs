@@ -1208,11 +1208,11 @@ namespace WorkflowManager
         {
             double OldZoom = dZoom;
             // A zoom of 0 means "fit everything". It takes the ratio of the drawing area (client
-            // width plus the palette width, and client height) to the bounds of the visible items
+            // width less the palette width, and client height) to the bounds of the visible items
             // inflated by 50 on each side, and uses the smaller of the two. With a 500x500 client
-            // and items spanning 400x300, the padded box is 500x400, h1 = 590/500 = 1.18 and v1 =
-            // 500/400 = 1.25, so the zoom is 1.18. With no visible items the bounds are empty, the
-            // padded box is 100x100, and the zoom becomes 5.9 by 5.0, giving 5.0.
+            // and items spanning 400x300, the padded box is 500x400, h1 = 410/500 = 0.82 and v1 =
+            // 500/400 = 1.25, so the zoom is 0.82. With no visible items the bounds are empty, the
+            // padded box is 100x100, and the zoom becomes 4.1 by 5.0, giving 4.1.
             if (zoom == 0)
             {
                 // Reset to 1 first so any code that reads dZoom while the bounds are measured sees
@@ -1220,7 +1220,7 @@ namespace WorkflowManager
                 dZoom = 1;
                 Rectangle pBounds = GetItemBounds(Items);
                 pBounds.Inflate(50, 50);
-                int x = ClientSize.Width + (ITEM_SIZE.Width + ITEM_PALETTE_SPACE.Width * 2);
+                int x = ClientSize.Width - (ITEM_SIZE.Width + ITEM_PALETTE_SPACE.Width * 2);
                 int y = ClientSize.Height;
                 double h1 = (double)x / (double)pBounds.Width;
                 double v1 = (double)y / (double)pBounds.Height;
@@ -1233,7 +1233,7 @@ namespace WorkflowManager
                 dZoom = Math.Round(zoom, 2);
             }
             Point ptMouse = new Point(pMouseLocation.X, pMouseLocation.Y);
-            Point pStart = new Point((int)(pView.X * dZoom), (int)(pView.Y * dZoom));
+            Point pStart = new Point((int)(pView.X * OldZoom), (int)(pView.Y * OldZoom));
             pView.X = (int)(pView.X * OldZoom / dZoom);
             pView.Y = (int)(pView.Y * OldZoom / dZoom);
             pView.X += (int)(((ptMouse.X - pStart.X) / dZoom) - ((ptMouse.X - pStart.X) / OldZoom));
@@ -1879,7 +1879,7 @@ namespace WorkflowManager
                     g.FillPolygon(backBrush, iPts);
                     if (SelectedItems.Contains(item)) g.FillPolygon(ITEM_HIGHLIGHT_SELECTED, iPts);
                     if (CItem == item) g.FillPolygon(ITEM_HIGHLIGHT_HOVER, iPts);
-                    g.DrawPolygon(outline, iPts);
+                    g.DrawPolygon(ITEM_OUTLINE_AUTO, iPts);
 
                     break;
             }
@@ -1976,6 +1976,7 @@ namespace WorkflowManager
                     LineSelect.EndCap = LineBase.EndCap;
 
                     g.DrawLine(LineSelect, pCurrent, pEnd);
+                    LineSelect.Dispose();
                 }
                 Rectangle chb = GetItemBounds(line._link.Child, false);
                 if (chb.Contains(pEnd) && PossibleLine == null)
@@ -2420,6 +2421,8 @@ namespace WorkflowManager
             {
                 components.Dispose();
             }
+            // FRAME_TIMER is shared by every canvas, so this canvas takes its own handler off it.
+            FRAME_TIMER.Tick -= new EventHandler(FRAME_TIMER_Tick);
             base.Dispose(disposing);
         }
 

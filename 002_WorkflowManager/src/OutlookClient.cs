@@ -156,9 +156,9 @@ namespace WorkflowManager
                         {
                             if (strUser.Trim() == "")
                             {
-                                // For another owner with no OUTLOOK_NAME, oTask keeps whatever was
-                                // last assigned. The lines below then act on that object, or throw
-                                // and end the loop.
+                                // For another owner with no OUTLOOK_NAME, no task is made: the
+                                // lines below then throw and end the loop with the message.
+                                oTask = null;
                                 if (details.Owner.ToUpper() == SQLClient.UserCode.ToUpper())
                                 {
                                     try
@@ -244,6 +244,8 @@ namespace WorkflowManager
                             oTask.Item.ReminderSet = true;
                             oTask.Item.ReminderTime = rdTest;
                         }
+                        else
+                            oTask.Item.ReminderSet = false;
 
                         oTask.Item.Save();
 
@@ -325,9 +327,9 @@ namespace WorkflowManager
                 {
                     try
                     {
-                        // Without an OUTLOOK_NAME, only the current user counts as reachable. This
-                        // comparison is case-sensitive, while SaveOutlookItem ignores case.
-                        if (UserCode == SQLClient.UserCode)
+                        // Without an OUTLOOK_NAME, only the current user counts as reachable. As in
+                        // SaveOutlookItem, the comparison ignores case.
+                        if (UserCode.ToUpper() == SQLClient.UserCode.ToUpper())
                         {
                             oTask = new Redemption.SafeTaskItem();
                             oTask.Item = oApp.CreateItem(OlItemType.olTaskItem);
@@ -366,7 +368,8 @@ namespace WorkflowManager
         #region Connection To Outlook
         /// <summary>
         /// Each call drops the old MAPI namespace and fetches a new one. The Outlook application
-        /// object is created once and then reused.
+        /// object is created once and then reused, until it fails to give a namespace (Outlook was
+        /// closed), when the next call creates it again.
         /// </summary>
         public static bool OutlookConnect()
         {
@@ -387,7 +390,10 @@ namespace WorkflowManager
                     oNS = oApp.GetNamespace("MAPI");
                     bReturn = true;
                 }
-                catch { }
+                catch
+                {
+                    oApp = null;
+                }
             }
             catch { }
 

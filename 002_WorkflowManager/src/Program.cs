@@ -37,8 +37,8 @@ namespace WorkflowManager {
             }
         }
 
-        private static int ParseVersion(string versionString) {
-            return Int32.Parse(versionString.Replace(".", ""));
+        private static Version ParseVersion(string versionString) {
+            return new Version(versionString);
         }
     }
 }

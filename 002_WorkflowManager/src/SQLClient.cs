@@ -134,6 +134,11 @@ namespace WorkflowManager
             {
                 System.Windows.Forms.MessageBox.Show(except.Message);
             }
+            finally
+            {
+                if (command.Connection != null)
+                    command.Connection.Close();
+            }
 
             command.Dispose();
             // With bNewOnly, new items are appended to the existing collection. Otherwise the
@@ -1089,7 +1094,7 @@ namespace WorkflowManager
 
         /// <summary>
         /// Only file workflows are looked up; any other type returns DateTime.MinValue. A null
-        /// field value also gives MinValue.
+        /// field value, or no row for the file, also gives MinValue.
         /// </summary>
         public static DateTime GetFieldDate(string Table, string Field, Canvas.WorkflowType Type, string ID)
         {
@@ -1108,7 +1113,7 @@ namespace WorkflowManager
             fileSelect.Connection.Open();
             object result = fileSelect.ExecuteScalar();
             DateTime dateResult;
-            if (result == DBNull.Value)
+            if (result == null || result == DBNull.Value)
                 dateResult = DateTime.MinValue;
             else 
                 dateResult = (DateTime)result;
@@ -1154,11 +1159,12 @@ namespace WorkflowManager
             command.Parameters.Add("@UserCode", SqlDbType.VarChar, 12).Value = UserCode;
 
             command.Connection.Open();
-            object result = command.ExecuteScalar();
             int taskID;
             try
             {
-                // If the procedure returns no value, unboxing the null scalar throws
+                object result = command.ExecuteScalar();
+                // If the procedure fails, the SqlException is caught below. If it returns no
+                // value, unboxing the null scalar throws
                 // NullReferenceException. A result that is not a boxed int throws
                 // InvalidCastException. In both cases the message says the error came after the
                 // save, and the method returns 0.
@@ -1348,7 +1354,7 @@ namespace WorkflowManager
             command.Dispose();
 
             // Insert data from def SQL
-            UpdateUserPreferences(UserCode);
+            UpdateUserPreferences();
         }
 
         /// <summary>
@@ -1460,7 +1466,8 @@ INSERT INTO WorkflowPreferences
 
             // Matches by prefix and takes the lowest ITEMID, only among "TIME" and "GEN" scales.
             // For example, "AB" can return "AB01" ahead of "AB02".
-            using (SqlCommand command = new SqlCommand("SELECT TOP 1 ITEMID, SCALE_CODE FROM TimeItems WHERE ITEMID LIKE @ItemID + '%' AND (SCALE_CODE = 'TIME' OR SCALE_CODE = 'GEN') ORDER BY ITEMID ASC", SQLClient.Connection))
+            using (SqlConnection connection = SQLClient.Connection)
+            using (SqlCommand command = new SqlCommand("SELECT TOP 1 ITEMID, SCALE_CODE FROM TimeItems WHERE ITEMID LIKE @ItemID + '%' AND (SCALE_CODE = 'TIME' OR SCALE_CODE = 'GEN') ORDER BY ITEMID ASC", connection))
             {
                 command.Parameters.Add("@ItemID", SqlDbType.VarChar, 12).Value = TimeItem;
                 command.Connection.Open();
@@ -1488,7 +1495,8 @@ INSERT INTO WorkflowPreferences
             if (Role == null || Role.Trim() == "")
                 return null;
 
-            using(SqlCommand command = new SqlCommand("SELECT TOP 1 USER_CODE FROM FileRoles WHERE FILE_CODE = @FileCode AND ROLE = @Role", SQLClient.Connection))
+            using (SqlConnection connection = SQLClient.Connection)
+            using(SqlCommand command = new SqlCommand("SELECT TOP 1 USER_CODE FROM FileRoles WHERE FILE_CODE = @FileCode AND ROLE = @Role", connection))
             {
                 command.Parameters.Add("@FileCode", SqlDbType.VarChar, 12).Value = FileCode;
                 command.Parameters.Add("@Role", SqlDbType.VarChar, 12).Value = Role;
@@ -1503,7 +1511,8 @@ INSERT INTO WorkflowPreferences
         internal static List<string> GetAllRoles()
         {
             List<string> roles = new List<string>();
-            using (SqlCommand command = new SqlCommand("SELECT ROLE, DESCRIPTION FROM UserRoles ORDER BY ROLE ASC", SQLClient.Connection))
+            using (SqlConnection connection = SQLClient.Connection)
+            using (SqlCommand command = new SqlCommand("SELECT ROLE, DESCRIPTION FROM UserRoles ORDER BY ROLE ASC", connection))
             {
                 command.Connection.Open();
                 using (SqlDataReader reader = command.ExecuteReader())
@@ -1520,7 +1529,8 @@ INSERT INTO WorkflowPreferences
         internal static List<FileRole> GetRolesForFile(string FileCode)
         {
             List<FileRole> roles = new List<FileRole>();
-            using (SqlCommand command = new SqlCommand("SELECT FILE_CODE, ROLE, USER_CODE FROM FileRoles WHERE FILE_CODE = @FileCode ORDER BY ROLE ASC", SQLClient.Connection))
+            using (SqlConnection connection = SQLClient.Connection)
+            using (SqlCommand command = new SqlCommand("SELECT FILE_CODE, ROLE, USER_CODE FROM FileRoles WHERE FILE_CODE = @FileCode ORDER BY ROLE ASC", connection))
             {
                 command.Parameters.Add("@FileCode", SqlDbType.VarChar, 12).Value = FileCode;
                 command.Connection.Open();
@@ -1536,11 +1546,11 @@ INSERT INTO WorkflowPreferences
         }
 
         /// <summary>
-        /// Keeps only roles whose user code, with null read as empty, is not empty.
+        /// Keeps only roles whose user code, with null read as empty, is empty.
         /// </summary>
         internal static List<FileRole> GetEmptyRolesForFile(string FileCode)
         {
-            IEnumerable<FileRole> emptyRoles = GetRolesForFile(FileCode).Where(role => ((string)role.UserCode).IsNull("") != "");
+            IEnumerable<FileRole> emptyRoles = GetRolesForFile(FileCode).Where(role => ((string)role.UserCode).IsNull("") == "");
             return emptyRoles.ToList();
         }
 
@@ -1549,7 +1559,8 @@ INSERT INTO WorkflowPreferences
             List<User> users = new List<User>();
 
             // Only active users are listed. USER_LEVEL is used as the role and may be null.
-            using (SqlCommand command = new SqlCommand("SELECT USER_CODE, USER_NAME, USER_LEVEL FROM Users WHERE ACTIVE = 1 ORDER BY USER_CODE ASC", SQLClient.Connection))
+            using (SqlConnection connection = SQLClient.Connection)
+            using (SqlCommand command = new SqlCommand("SELECT USER_CODE, USER_NAME, USER_LEVEL FROM Users WHERE ACTIVE = 1 ORDER BY USER_CODE ASC", connection))
             {
                 command.Connection.Open();
                 using (SqlDataReader reader = command.ExecuteReader())

@@ -50,9 +50,11 @@ namespace WorkflowManager
             if (SQLClient.Server == "" || SQLClient.Database == "" || SQLClient.Login == "")
             {
                 MessageBox.Show("Server settings could not be retrieved from Dradevo.  Cannot proceed.");
-                // Application.Exit does not stop the constructor, so preferences still load and
-                // the form is still returned to the caller.
+                // Application.Exit does not stop the constructor, so it returns here, before the
+                // preferences load, and the window is closed as soon as it is shown.
                 Application.Exit();
+                Shown += (sender, e) => Close();
+                return;
             }
             SQLClient.LoadUserPreferences();
             this.StartMessage = StartMessage;
@@ -298,6 +300,7 @@ namespace WorkflowManager
                 template.SaveTemplate();
                 LookupForm.RefreshLookup();
             }
+            CreateTemplateForm.Dispose();
         }
 
         private void DeleteTemplate_Click(object sender, EventArgs e)
@@ -361,12 +364,14 @@ namespace WorkflowManager
         {
             Forms.AboutForm AboutForm = new Forms.AboutForm();
             AboutForm.ShowDialog();
+            AboutForm.Dispose();
         }
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Forms.AboutForm AboutForm = new Forms.AboutForm();
             AboutForm.ShowDialog();
+            AboutForm.Dispose();
         }
 
         private void importTemplateToolStripMenuItem_Click(object sender, EventArgs e)
@@ -376,6 +381,7 @@ namespace WorkflowManager
             {
                 OpenTemplateWorkflow(ImportForm.ImportedTemplateID.ToString());
             }
+            ImportForm.Dispose();
         }
 
         private void exportTemplateToolStripMenuItem_Click(object sender, EventArgs e)
@@ -383,6 +389,7 @@ namespace WorkflowManager
             // The argument 0 is passed to ExportForm unchanged.
             Forms.ExportForm ExportForm = new Forms.ExportForm(0);
             ExportForm.ShowDialog();
+            ExportForm.Dispose();
         }
 
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)

@@ -63,6 +63,11 @@ namespace System.Data.OleDb
                 string word = contains.Groups[1].Value.Replace("''", "'");
                 words.Add(new Regex(@"\b" + Regex.Escape(word), RegexOptions.IgnoreCase));
             }
+            // Any other CONTAINS, such as one a stray double quote ends early, is a syntax error.
+            if (Regex.Matches(where, @"CONTAINS\s*\(", RegexOptions.IgnoreCase).Count != words.Count)
+            {
+                throw new InvalidOperationException("Syntax error in the CONTAINS clauses: " + query);
+            }
 
             foreach (string column in columns)
             {

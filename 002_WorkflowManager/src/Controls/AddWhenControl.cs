@@ -28,7 +28,7 @@ namespace WorkflowManager.Controls
             set
             {
                 // Only a real change does anything. When entry is disallowed while it is checked,
-                // the selection moves to "When" so a disabled button is never left checked.
+                // the wait type moves to Any, so a disabled button is never left checked.
                 if (_allowEntry != value)
                 {
                     _allowEntry = value;
@@ -39,10 +39,8 @@ namespace WorkflowManager.Controls
                         this.rdoEntry.Enabled = false;
                         if (this.rdoEntry.Checked)
                         {
-                            // Only the radio buttons change here; _waitType stays Entry until the
-                            // user picks a combo item.
-                            rdoWhen.Checked = true;
-                            rdoEntry.Checked = false;
+                            // As a click on "When" does, the setter checks "When" and selects Any.
+                            WaitType = WaitType.Any;
                         }
                     }
                 }

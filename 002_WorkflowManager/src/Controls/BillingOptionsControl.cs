@@ -60,7 +60,7 @@ namespace WorkflowManager.Controls
                 if (_canSelectCurrentUser != value)
                 {
                     _canSelectCurrentUser = value;
-                    setFeeEarnerSource(false);
+                    setFeeEarnerSource(value);
                     controlChanged(this, EventArgs.Empty);
                 }
             }
@@ -121,75 +121,79 @@ namespace WorkflowManager.Controls
                 case TimeScaleType.Other:
                     return BillingType.TimeSheet;
                 default:
-                    throw new ArgumentException(String.Format("TimeScaleType {0} is unknown", timeItem));
+                    throw new ArgumentException(String.Format("TimeScaleType {0} is unknown", timeItem.TimeScaleType));
             }
         }
 
         private void SetControlValues(BillingOptions billingOptions)
         {
             // The handlers are detached first because the writes below would otherwise fire
-            // controlChanged/timeItemChanged, which call back into this method and recurse. The
-            // finally-less reattach at the end means an exception here leaves them detached.
+            // controlChanged/timeItemChanged, which call back into this method and recurse. They
+            // are reattached in the finally block, so an exception here does not leave them off.
             timeItemLookup.TimeItemChanged -= timeItemChanged;
             rdoClock.CheckedChanged -= controlChanged;
             rdoTimesheet.CheckedChanged -= controlChanged;
 
-            timeItemLookup.TimeItem = billingOptions.TimeItem;
-            numUnits.Value = billingOptions.TimesheetUnits;
-            cboAssignee.SelectedValue = billingOptions.FeeEarner;
-            // This dereferences TimeItem, so it throws for an options object with no TimeItem,
-            // such as NO_BILLING where TimeItem is null.
-            switch (billingOptions.TimeItem.TimeScaleType)
+            try
             {
-                case TimeScaleType.None:
-                    rdoClock.Enabled = false;
-                    rdoTimesheet.Enabled = false;
-                    numUnits.Enabled = false;
-                    cboAssignee.SelectedIndex = -1;
-                    cboAssignee.Enabled = false;
-                    break;
-                case TimeScaleType.Time:
-                    if (CanStartClock)
-                        rdoClock.Enabled = true;
-                    else
-                    {
+                timeItemLookup.TimeItem = billingOptions.TimeItem;
+                numUnits.Value = billingOptions.TimesheetUnits;
+                cboAssignee.SelectedValue = billingOptions.FeeEarner;
+                // NO_BILLING carries TimeItem.NONE, whose scale type is None.
+                switch (billingOptions.TimeItem.TimeScaleType)
+                {
+                    case TimeScaleType.None:
+                        rdoClock.Enabled = false;
+                        rdoTimesheet.Enabled = false;
+                        numUnits.Enabled = false;
+                        cboAssignee.SelectedIndex = -1;
+                        cboAssignee.Enabled = false;
+                        break;
+                    case TimeScaleType.Time:
+                        if (CanStartClock)
+                            rdoClock.Enabled = true;
+                        else
+                        {
+                            rdoClock.Enabled = false;
+                            rdoTimesheet.Checked = true;
+                            rdoClock.Checked = false;
+                        }
+                        rdoTimesheet.Enabled = true;
+                        // Timesheet mode drops CurrentUser from the assignee list. Clock mode restores
+                        // it but disables the combo.
+                        if (billingOptions.BillingType == BillingType.TimeSheet || !CanStartClock)
+                        {
+                            setFeeEarnerSource(false);
+                            rdoTimesheet.Checked = true;
+                            rdoClock.Checked = false;
+                            numUnits.Enabled = true;
+                            cboAssignee.Enabled = true;
+                        }
+                        else
+                        {
+                            setFeeEarnerSource(true);
+                            rdoClock.Checked = true;
+                            rdoTimesheet.Checked = false;
+                            numUnits.Enabled = false;
+                            cboAssignee.Enabled = false;
+                        }
+                        break;
+                    case TimeScaleType.Other:
                         rdoClock.Enabled = false;
                         rdoTimesheet.Checked = true;
                         rdoClock.Checked = false;
-                    }
-                    rdoTimesheet.Enabled = true;
-                    // Timesheet mode drops CurrentUser from the assignee list. Clock mode restores
-                    // it but disables the combo.
-                    if (billingOptions.BillingType == BillingType.TimeSheet || !CanStartClock)
-                    {
-                        setFeeEarnerSource(false);
-                        rdoTimesheet.Checked = true;
-                        rdoClock.Checked = false;
+                        rdoTimesheet.Enabled = true;
                         numUnits.Enabled = true;
                         cboAssignee.Enabled = true;
-                    }
-                    else
-                    {
-                        setFeeEarnerSource(true);
-                        rdoClock.Checked = true;
-                        rdoTimesheet.Checked = false;
-                        numUnits.Enabled = false;
-                        cboAssignee.Enabled = false;
-                    }
-                    break;
-                case TimeScaleType.Other:
-                    rdoClock.Enabled = false;
-                    rdoTimesheet.Checked = true;
-                    rdoClock.Checked = false;
-                    rdoTimesheet.Enabled = true;
-                    numUnits.Enabled = true;
-                    cboAssignee.Enabled = true;
-                    break;
+                        break;
+                }
             }
-
-            timeItemLookup.TimeItemChanged += timeItemChanged;
-            rdoClock.CheckedChanged += controlChanged;
-            rdoTimesheet.CheckedChanged += controlChanged;
+            finally
+            {
+                timeItemLookup.TimeItemChanged += timeItemChanged;
+                rdoClock.CheckedChanged += controlChanged;
+                rdoTimesheet.CheckedChanged += controlChanged;
+            }
         }
 
         private void controlChanged(object sender, EventArgs e)

@@ -26,7 +26,9 @@ namespace WorkflowManager.Controls
         private ListTypes _listType;
 
         /// <summary>
-        /// Controls are refreshed only when a different value is assigned.
+        /// Controls are refreshed only when a different value is assigned. The type and field
+        /// handlers are detached meanwhile, so the assigned date is kept as it is and ValueChanged
+        /// is not raised.
         /// </summary>
         public ItemDate ItemDate
         {
@@ -35,7 +37,11 @@ namespace WorkflowManager.Controls
                 if (_itemDate != value)
                 {
                     _itemDate = value;
+                    cboDateType.SelectedIndexChanged -= new EventHandler(cboDateType_SelectedIndexChanged);
+                    fsField.FieldChanged -= new ValueChangedEventHandler(fsField_FieldChanged);
                     setControlValues(_itemDate);
+                    fsField.FieldChanged += new ValueChangedEventHandler(fsField_FieldChanged);
+                    cboDateType.SelectedIndexChanged += new EventHandler(cboDateType_SelectedIndexChanged);
                 }
             }
 
@@ -47,7 +53,7 @@ namespace WorkflowManager.Controls
 
         /// <summary>
         /// Changing the list type rebinds the combo. Keys stay the same and only the captions
-        /// change.
+        /// change, so the stored type is selected again.
         /// </summary>
         public ListTypes ListType
         {
@@ -57,7 +63,10 @@ namespace WorkflowManager.Controls
                 if (_listType != value)
                 {
                     _listType = value;
+                    cboDateType.SelectedIndexChanged -= new EventHandler(cboDateType_SelectedIndexChanged);
                     populateDateTypes();
+                    cboDateType.SelectedValue = _itemDate.Type;
+                    cboDateType.SelectedIndexChanged += new EventHandler(cboDateType_SelectedIndexChanged);
                 }
             }
         }
@@ -192,10 +201,11 @@ namespace WorkflowManager.Controls
 
             Match match = Regex.Match(txtOffset.Text, reFormatOffset, RegexOptions.IgnoreCase);
 
-            if (match.Success)
+            // An offset too large for an int is treated as invalid text.
+            int offVal;
+            if (match.Success && int.TryParse(match.Groups["offset"].Value, out offVal))
             {
                 bool isNeg = match.Groups["negative"].Success;
-                int offVal = int.Parse(match.Groups["offset"].Value);
                 string offType = match.Groups["offsetType"].Value;
 
                 int offset = isNeg ? -offVal : offVal;
@@ -225,6 +235,7 @@ namespace WorkflowManager.Controls
 
                 // Rewrites the text in short form, e.g. "2 days" becomes "2".
                 setControlValues(_itemDate);
+                OnDateChanged(EventArgs.Empty);
             }
             else
             {
@@ -233,6 +244,7 @@ namespace WorkflowManager.Controls
                 {
                     _itemDate.Offset = 0;
                     _itemDate.OffsetType = OffsetType.Days;
+                    OnDateChanged(EventArgs.Empty);
                 }
                 else
                 {

@@ -86,8 +86,8 @@ namespace WorkflowManager.Controls
             get
             {
                 // Table index 0 is the blank entry that LoadData adds first, so a table must be
-                // chosen.
-                if (cboTable.SelectedIndex > 0 && cboField.SelectedIndex > 0)
+                // chosen. The field list has no blank entry, so any field counts.
+                if (cboTable.SelectedIndex > 0 && cboField.SelectedIndex >= 0)
                 {
                     TableDefinition tbl = SelectedDataTable;
                     return tbl.Where(col => (col.FieldName == (string)cboField.SelectedValue)).First().Label;
@@ -284,9 +284,22 @@ namespace WorkflowManager.Controls
                 dataSource.DataSource = null;
             else
             {
-                GetFilterString();
+                // The filter is applied to the table's columns as their INPUT and DATA_TYPE values.
+                string filter = GetFilterString();
+                TableDefinition table = SelectedDataTable;
+                if (filter != "")
+                {
+                    DataTable columns = new DataTable();
+                    columns.Columns.Add("INPUT", typeof(bool));
+                    columns.Columns.Add("DATA_TYPE", typeof(string));
+                    columns.Columns.Add("COLUMN", typeof(ColumnDefinition));
+                    foreach (ColumnDefinition col in table)
+                        columns.Rows.Add(col.Input, col.DataType, col);
+                    List<ColumnDefinition> kept = columns.Select(filter).Select(r => (ColumnDefinition)r["COLUMN"]).ToList();
+                    table = new TableDefinition(table, col => kept.Contains(col));
+                }
 
-                dataSource = new BindingSource(SelectedDataTable, null);
+                dataSource = new BindingSource(table, null);
                 cboField.DataSource = dataSource;
                 cboField.DisplayMember = "DisplayName";
                 cboField.ValueMember = "FieldName";

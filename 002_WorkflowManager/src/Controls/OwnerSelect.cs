@@ -17,7 +17,7 @@ namespace WorkflowManager.Controls
       private bool _allowCurrentUser = true;
       private List<string> _userRoles;
       /// <summary>
-      /// The default owner is FileManager, but the combos show it only once Owner is set.
+      /// The default owner is FileManager, and the combos show it from the start.
       /// </summary>
       private TaskOwner _owner = new TaskOwner(TaskOwner.OwnerType.FileManager);
       private Orientation _orientation = Orientation.Vertical;
@@ -121,8 +121,8 @@ namespace WorkflowManager.Controls
               _fileRoles.Remove(TaskOwner.OwnerType.CurrentUser);
             }
 
-            // The data source is rebuilt so the combo list follows the changed dictionary; binding
-            // a new source can change the selection, and that selection can write into _owner.
+            // The data source is rebuilt so the combo list follows the changed dictionary; the
+            // rebinding leaves _owner as it is and shows it again.
             this.setFileRoles();
           }
         }
@@ -296,9 +296,11 @@ namespace WorkflowManager.Controls
           if (cboUserRole.SelectedIndex == -1)
           {
             this.tryLoadUserRoles();
-            // Index 0 assumes GetAllRoles returned at least one role; with an empty list, setting
-            // it would throw.
-            cboUserRole.SelectedIndex = 0;
+            // With no roles in the database there is nothing to select.
+            if (cboUserRole.Items.Count > 0)
+            {
+              cboUserRole.SelectedIndex = 0;
+            }
           }
         }
       }
@@ -346,7 +348,15 @@ namespace WorkflowManager.Controls
 
       private void cboUserRole_DropDown(object sender, EventArgs e)
       {
-        this.tryLoadUserRoles();
+        // Binding the roles on first opening selects the first one; that is not the user's choice,
+        // so it is made with the handler detached and cleared again.
+        if (_userRoles == null)
+        {
+          cboUserRole.SelectedIndexChanged -= new EventHandler(this.cboUserRole_SelectedIndexChanged);
+          this.tryLoadUserRoles();
+          cboUserRole.SelectedIndex = -1;
+          cboUserRole.SelectedIndexChanged += new EventHandler(this.cboUserRole_SelectedIndexChanged);
+        }
       }
       #endregion
 
@@ -355,10 +365,14 @@ namespace WorkflowManager.Controls
         if (_fileRoles != null)
         {
           // The dictionary is wrapped in a BindingSource because a ComboBox cannot bind to a
-          // Dictionary directly; Key is the value and Value is the text.
+          // Dictionary directly; Key is the value and Value is the text. Binding selects the first
+          // entry, so it is done with the handler detached, and SetControlValues then shows _owner
+          // and attaches the handler again.
+          cboFileRole.SelectedIndexChanged -= new EventHandler(this.cboFileRole_SelectedIndexChanged);
           cboFileRole.DataSource = new BindingSource(_fileRoles, null);
           cboFileRole.ValueMember = "Key";
           cboFileRole.DisplayMember = "Value";
+          this.SetControlValues(_owner);
         }
       }
 

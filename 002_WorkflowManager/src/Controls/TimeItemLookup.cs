@@ -61,6 +61,7 @@ namespace WorkflowManager.Controls
 			{
 				TimeItem = new TimeItem(_lookup.TimeCode);
 			}
+			_lookup.Dispose();
 		}
 
 		protected virtual void OnTimeItemChanged(EventArgs e)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using WorkflowManager.Controls;
 
@@ -106,6 +107,7 @@ namespace WorkflowManager.Forms {
 				}
 			} else 
 				retList = new List<object[]>();
+			lookup.Dispose();
 			
 			// return list
 			return retList;
@@ -148,8 +150,9 @@ namespace WorkflowManager.Forms {
 					return;
 				}
 
-				// escape appropriate characters for sql search by [character]
-				string search = txtSearch.Text.Replace("'", "''").Replace("[", "[[]").Replace("]", "[]]").Replace("*", "[*]").Replace("%", "[%]");
+				// escape appropriate characters for sql search by [character], in one pass so an
+				// escape is not escaped again
+				string search = Regex.Replace(txtSearch.Text.Replace("'", "''"), @"[\[\]*%]", "[$0]");
 				View.RowFilter = Grid.Columns[index].DataPropertyName + " LIKE '" + search + "*'";
 			}
 		}

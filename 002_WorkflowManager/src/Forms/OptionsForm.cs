@@ -12,6 +12,11 @@ namespace WorkflowManager.Forms
     /// </summary>
     public class OptionsForm : Form
     {
+        // The radio buttons apply their setting at once; these are put back unless the form closes
+        // with OK.
+        private readonly byte _showPropertiesType = Canvas.SHOW_PROPERTIES_TYPE;
+        private readonly int _moveAmount = Canvas.MOVE_AMOUNT;
+
         public OptionsForm()
         {
             InitializeComponent();
@@ -234,6 +239,16 @@ namespace WorkflowManager.Forms
         private void btnCancel_Click(object sender, EventArgs e)
         {
             DialogResult = DialogResult.Cancel;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (DialogResult != DialogResult.OK)
+            {
+                Canvas.SHOW_PROPERTIES_TYPE = _showPropertiesType;
+                Canvas.MOVE_AMOUNT = _moveAmount;
+            }
+            base.OnFormClosed(e);
         }
 
         protected override void Dispose(bool disposing)

@@ -117,10 +117,15 @@ namespace WorkflowManager.Items
                 cmd.CommandText = "INSERT INTO [WorkflowTemplateComparisons](" + cols + ") VALUES (" + vals + ")";
 
                 cmd.Connection.Open();
-                cmd.ExecuteNonQuery();
-                cmd.Connection.Close();
-
-                cmd.Dispose();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    cmd.Connection.Close();
+                    cmd.Dispose();
+                }
                 return;
             }
 
@@ -158,19 +163,22 @@ namespace WorkflowManager.Items
             }
 
             cmd.Connection.Open();
+            try
+            {
+                // Only the insert variants end with SELECT SCOPE_IDENTITY(); an UPDATE returns no
+                // result set, so ret is null and IDSeq is kept.
+                object ret = cmd.ExecuteScalar();
 
-            // Only the insert variants end with SELECT SCOPE_IDENTITY(); an UPDATE returns no
-            // result set, so ret is null and IDSeq is kept.
-            object ret = cmd.ExecuteScalar();
-
-            // SCOPE_IDENTITY() returns numeric, which arrives boxed as decimal; it must be unboxed
-            // as decimal before narrowing, for example 42m to 42.
-            if (ret != null)
-                IDSeq = (int)(decimal)ret;
-
-            cmd.Connection.Close();
-
-            cmd.Dispose();
+                // SCOPE_IDENTITY() returns numeric, which arrives boxed as decimal; it must be unboxed
+                // as decimal before narrowing, for example 42m to 42.
+                if (ret != null)
+                    IDSeq = (int)(decimal)ret;
+            }
+            finally
+            {
+                cmd.Connection.Close();
+                cmd.Dispose();
+            }
         }
 
         /// <summary>
@@ -198,10 +206,15 @@ namespace WorkflowManager.Items
             }
 
             cmd.Connection.Open();
-            cmd.ExecuteNonQuery();
-            cmd.Connection.Close();
-
-            cmd.Dispose();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                cmd.Connection.Close();
+                cmd.Dispose();
+            }
         }
     }
 }

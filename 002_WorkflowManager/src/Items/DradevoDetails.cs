@@ -68,15 +68,17 @@ namespace WorkflowManager.Items
 
             cmd.CommandText = "UPDATE [Tasks] SET [User_Code]=@Owner,[Subject]=@Subject, [StartDate]=@StartDate, [DueDate]=@DueDate, [Done]=@Complete, [ReminderDate]=@ReminderDate, [ReminderTime]=@ReminderTime, [COMPLETED_DATE]=@CompleteDate, [PercentComplete]=@Percent, [Priority]=@Priority, [Role]=@Role, [Notes]=@Notes, [FILE_STATUS]=@FileStatus, [STATUS]=@TaskStatus, [PRIVATE]=@Private, [Doc_ID]=@DocID, [SHOW_IN_OUTLOOK]=@ShowInOutlook, [ENTRYID]=@EntryID WHERE [TaskID] = @ID ";
 
-            // The shared connection is opened and closed per call; if the update throws, Close and
-            // Dispose are skipped and the connection is left open.
+            // The connection is opened for this call only, and closed even if the update throws.
             cmd.Connection.Open();
-
-            cmd.ExecuteNonQuery();
-
-            cmd.Connection.Close();
-
-            cmd.Dispose();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                cmd.Connection.Close();
+                cmd.Dispose();
+            }
         }
     }
 }

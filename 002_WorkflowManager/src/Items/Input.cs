@@ -115,10 +115,15 @@ namespace WorkflowManager.Items
                 cmd.CommandText = "INSERT INTO [WorkflowTemplateInputs](" + cols + ") VALUES (" + vals + ")";
 
                 cmd.Connection.Open();
-                cmd.ExecuteNonQuery();
-                cmd.Connection.Close();
-
-                cmd.Dispose();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    cmd.Connection.Close();
+                    cmd.Dispose();
+                }
                 return;
             }
 
@@ -154,17 +159,20 @@ namespace WorkflowManager.Items
             }
 
             cmd.Connection.Open();
-            
-            // Inserts return SCOPE_IDENTITY() as decimal, for example 17m becoming IDSeq 17;
-            // updates return no row, so ret is null.
-            object ret = cmd.ExecuteScalar();
+            try
+            {
+                // Inserts return SCOPE_IDENTITY() as decimal, for example 17m becoming IDSeq 17;
+                // updates return no row, so ret is null.
+                object ret = cmd.ExecuteScalar();
 
-            if (ret != null)
-                IDSeq = (int)(decimal)ret;
-
-            cmd.Connection.Close();
-
-            cmd.Dispose();
+                if (ret != null)
+                    IDSeq = (int)(decimal)ret;
+            }
+            finally
+            {
+                cmd.Connection.Close();
+                cmd.Dispose();
+            }
         }
 
         public void DeleteInput()
@@ -188,10 +196,15 @@ namespace WorkflowManager.Items
             }
 
             cmd.Connection.Open();
-            cmd.ExecuteNonQuery();
-            cmd.Connection.Close();
-
-            cmd.Dispose();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                cmd.Connection.Close();
+                cmd.Dispose();
+            }
         }
 
     }

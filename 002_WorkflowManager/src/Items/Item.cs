@@ -246,14 +246,18 @@ namespace WorkflowManager.Items
                 command.CommandText = "INSERT INTO [WorkflowTemplateItems]( [TEMP_CODE], " + FieldNames + ") VALUES ( @TempCode, " + FieldValues + "); SELECT SCOPE_IDENTITY()";
                 
                 command.Connection.Open();
-
-                // ExecuteScalar returns the new ID of the Row
-                object returnValue = command.ExecuteScalar();
-                if (returnValue != null)
-                    this.TempItemID = (int)(decimal)returnValue;
-
-                command.Connection.Close();
-                command.Dispose();
+                try
+                {
+                    // ExecuteScalar returns the new ID of the Row
+                    object returnValue = command.ExecuteScalar();
+                    if (returnValue != null)
+                        this.TempItemID = (int)(decimal)returnValue;
+                }
+                finally
+                {
+                    command.Connection.Close();
+                    command.Dispose();
+                }
                 
                 // Inputs and comparisons are written only when the insert produced a row ID to
                 // attach them to.
@@ -308,14 +312,18 @@ namespace WorkflowManager.Items
                 }
                 
                 command.Connection.Open();
-                
-                // ExecuteScalar returns the new ID of the Row
-                object returnValue = command.ExecuteScalar();
-                if (returnValue != null)
-                    IDSeq = (int)(decimal)returnValue;
-
-                command.Connection.Close();
-                command.Dispose();
+                try
+                {
+                    // ExecuteScalar returns the new ID of the Row
+                    object returnValue = command.ExecuteScalar();
+                    if (returnValue != null)
+                        IDSeq = (int)(decimal)returnValue;
+                }
+                finally
+                {
+                    command.Connection.Close();
+                    command.Dispose();
+                }
 
                 // Inputs
                 if (Inputs != null) {
@@ -364,8 +372,14 @@ namespace WorkflowManager.Items
                 command.CommandText = "DELETE FROM " + TableName + " WHERE ITEM_IDSEQ = @ItemID";
 
                 command.Connection.Open();
-                command.ExecuteNonQuery();
-                command.Connection.Close();
+                try
+                {
+                    command.ExecuteNonQuery();
+                }
+                finally
+                {
+                    command.Connection.Close();
+                }
             }
         }
 
@@ -402,10 +416,16 @@ namespace WorkflowManager.Items
                     break;
             }
 
-            command.Connection.Open();            
-            command.ExecuteNonQuery();            
-            command.Connection.Close();
-            command.Dispose();                            
+            command.Connection.Open();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
                 
         public void DeleteItem()
@@ -441,9 +461,15 @@ namespace WorkflowManager.Items
             }
             
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
-            command.Dispose();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
 
         /// <summary>
@@ -519,9 +545,10 @@ namespace WorkflowManager.Items
             switch (Type)
             {
                 case ItemType.Input:
-                    // Throws if an Input item has a null Inputs collection.
-                    foreach (Input i in Inputs)
-                        infoList.Add(new Tuple<string, string>("Input", i.TableName + " - " + i.FieldName));
+                    // A new Input item has no Inputs collection yet, and so nothing to list.
+                    if (Inputs != null)
+                        foreach (Input i in Inputs)
+                            infoList.Add(new Tuple<string, string>("Input", i.TableName + " - " + i.FieldName));
                     break;
                 case ItemType.Document:
                     infoList.Add(new Tuple<string, string>("Document", TemplateName));

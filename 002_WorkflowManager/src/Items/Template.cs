@@ -62,14 +62,20 @@ namespace WorkflowManager.Items {
 			}
 
             command.Connection.Open();
-            object returnVal = command.ExecuteScalar();
-            if (returnVal != null) {
-                // SCOPE_IDENTITY() arrives as a boxed decimal and must be unboxed as decimal
-                // before converting to int. An UPDATE returns null and keeps IDSeq.
-                IDSeq = (int) (decimal) returnVal; // cast object to decimal, then to int... don't ask
+            try
+            {
+                object returnVal = command.ExecuteScalar();
+                if (returnVal != null) {
+                    // SCOPE_IDENTITY() arrives as a boxed decimal and must be unboxed as decimal
+                    // before converting to int. An UPDATE returns null and keeps IDSeq.
+                    IDSeq = (int) (decimal) returnVal; // cast object to decimal, then to int... don't ask
+                }
             }
-			command.Connection.Close();
-            command.Dispose();
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
 		}
 	}
 }

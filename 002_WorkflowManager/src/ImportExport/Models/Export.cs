@@ -64,24 +64,23 @@ namespace WorkflowManager.ImportExport.Models
         }
 
         /// <summary>
-        /// A missing FileStatus element gives null, which passes the empty-string test, so the
-        /// result can contain null.
+        /// A missing FileStatus element gives null, which is left out like an empty status.
         /// </summary>
         public IEnumerable<string> GetAllStatuses()
         {
             return this.Item                    // Get items.
-                       .Where(i => i.FileStatus != "")  // Get items with a status.
+                       .Where(i => i.FileStatus != null && i.FileStatus != "")  // Get items with a status.
                        .Select(i => i.FileStatus)                           // Get statuses only.
                        .Distinct();                                         // Remove duplicates.
         }
 
         /// <summary>
-        /// As with statuses, a null template name is not filtered out; only the empty string is.
+        /// As with statuses, a null template name is left out like an empty one.
         /// </summary>
         public IEnumerable<string> GetAllDocumentTemplates()
         {
             return this.Item                   // Get items.
-                       .Where(i=> i.DocTemplate != "") // Get items with a document template
+                       .Where(i=> i.DocTemplate != null && i.DocTemplate != "") // Get items with a document template
                        .Select(i=> i.DocTemplate)      // Get names of templates only
                        .Distinct();                    // Remove duplicates
         }
