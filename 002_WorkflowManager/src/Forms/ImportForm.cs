@@ -92,7 +92,7 @@ namespace WorkflowManager.Forms
                 AddMapRow(BILLING_CODE, code, codes);
 
             // A status is free text, kept as it is unless changed or left out.
-            foreach (string status in export.GetAllStatuses().Where(s => s != null))
+            foreach (string status in export.GetAllStatuses())
                 AddMapRow(FILE_STATUS, status, null);
 
             btnImport.Enabled = true;
